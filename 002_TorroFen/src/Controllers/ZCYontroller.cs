@@ -1,0 +1,39 @@
+using TorroFen.Common;
+using TorroFen.Models;
+using System.Net;
+
+namespace TorroFen.Controllers
+{
+    internal class ZCYontroller
+    {
+        System.Diagnostics.Process controller;
+        private TUNConfig _tunConfig;
+        private IPAddress _serverRemoteAddress;
+        public static IPAddress DefaultGateway;
+
+        public ZCYontroller()
+        {
+
+        }
+
+        internal void Pcap()
+        {
+            try
+            {
+
+                Constants.DefaultGateway = Snippets.GetGatewayForDestination(System.Net.IPAddress.Parse(GlobalCache.CurrentSSR.HostName));
+            }
+            catch
+            {
+            }
+            string error = string.Empty;
+
+            var vs = new NFSrFilter();
+            vs.Start(out error, Constants.DefaultGateway.ToString(), true, 0);
+        }
+
+        internal static void PcapSk5()
+        {
+        }
+    }
+}
