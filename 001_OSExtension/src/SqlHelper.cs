@@ -19,7 +19,7 @@ public abstract class SqlHelper
     /// <summary>
     /// 执行操作
     /// </summary>
-    internal static int ExecuteNonQuery2(string connectionString, CommandType commandType, string commandText, int timeOut, MySqlParameter[] commandParameters)
+    internal static int ExecuteNonQuery2(string connectionString, CommandType commandType, string commandText, int timeOut, params MySqlParameter[] commandParameters)
     {
         // The connection below is disposed by the using block when the method returns or throws,
         // which closes it.
@@ -37,7 +37,7 @@ public abstract class SqlHelper
     /// <summary>
     /// 执行查询操作
     /// </summary>
-    internal static MySqlDataReader ExecuteReader(string connectionString, CommandType commandType, string commandText, int timeOut, MySqlParameter[] commandParameters)
+    internal static MySqlDataReader ExecuteReader(string connectionString, CommandType commandType, string commandText, int timeOut, params MySqlParameter[] commandParameters)
     {
         // The connection is not in a using block here, because it must stay open for the returned
         // reader.

@@ -23,7 +23,7 @@ namespace TorroFen.Common
         {
             if (original == null || original == string.Empty) return string.Empty;
             byte[] byte_encry = Encoding.Default.GetBytes(original);
-            byte[] byte_encry_KEY = System.Text.Encoding.Default.GetBytes(Connection.KEY_064);
+            byte[] byte_encry_KEY = System.Text.Encoding.Default.GetBytes(KEY_064);
             return Convert.ToBase64String(Encrypt(byte_encry, byte_encry_KEY));
         }
 
@@ -31,7 +31,7 @@ namespace TorroFen.Common
         {
             if (original == null || original == string.Empty) return string.Empty;
             byte[] byte_encry = Encoding.Default.GetBytes(original);
-            byte[] byte_encry_KEY = System.Text.Encoding.Default.GetBytes(key + Connection.KEY_064);
+            byte[] byte_encry_KEY = System.Text.Encoding.Default.GetBytes(key + KEY_064);
             return Convert.ToBase64String(Encrypt(byte_encry, byte_encry_KEY));
         }
 
@@ -43,7 +43,7 @@ namespace TorroFen.Common
             try
             {
                 byte[] encry = Convert.FromBase64String(encrypted);
-                byte[] encry_KEY = System.Text.Encoding.Default.GetBytes(key + Connection.KEY_064);
+                byte[] encry_KEY = System.Text.Encoding.Default.GetBytes(key + KEY_064);
                 result = encoding.GetString(Decrypt(encry, encry_KEY));
             }
 
