@@ -33,7 +33,7 @@ namespace TorroFen.Controllers
             {
                 mac = "";
                 ipv4 = "";
-                NetworkAdapterInformation[] items = NetworkAdapter.GetNetworkAdapterInformations(true);
+                NetworkAdapterInformation[] items = NetworkAdapter.GetNetworkAdapterInformation(true);
                 // IP reads a static field, so the new instance only gives access to the shared
                 // address; an empty or malformed address makes Parse throw, which lands in the
                 // catch.

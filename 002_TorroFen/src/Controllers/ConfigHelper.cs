@@ -3,6 +3,7 @@
  * the company and product in the executable's version info.
  */
 using System.Diagnostics;
+using System.IO;
 using System.Reflection;
 
 namespace TorroFen.Controllers

@@ -8,6 +8,7 @@
  */
 using TorroFen.Common;
 using TorroFen.JsonModel;
+using OSExtension;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

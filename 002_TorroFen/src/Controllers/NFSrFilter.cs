@@ -1,4 +1,5 @@
 using TorroFen.Common;
+using TorroFen.Utils;
 using System;
 using System.Diagnostics;
 using System.IO;

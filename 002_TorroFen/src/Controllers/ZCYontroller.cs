@@ -1,4 +1,5 @@
 using TorroFen.Common;
+using TorroFen.Utils;
 using TorroFen.Models;
 using System.Net;
 
