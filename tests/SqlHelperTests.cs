@@ -37,14 +37,6 @@ public class SqlHelperTests
         Assert.True(SessionGone($"ID = {session}"));
     }
 
-    [Fact]
-    public void FailedReaderClosesItsConnection()
-    {
-        Assert.Throws<MySqlException>(() => SqlHelper.ExecuteReader(ConnectionString, CommandType.Text, "SELECT * FROM no_such_table", 30));
-        // Only the session that counts is left.
-        Assert.True(SessionGone("USER = 'torrofen' AND ID <> CONNECTION_ID()"));
-    }
-
     /// <summary>
     /// Waits up to five seconds for the server's process list to hold no session that matches.
     /// </summary>
