@@ -76,8 +76,8 @@ namespace TorroFen.Utils
         }
 
         /// <summary>
-        /// Runs file hidden with its output redirected. With wait, it returns standard output
-        /// once the program has ended; otherwise it returns an empty string at once.
+        /// Runs file hidden. With wait, it returns the program's standard output once it has
+        /// ended; otherwise it returns an empty string at once.
         /// </summary>
         internal static string RunApp(string file, string arguments, bool wait)
         {
@@ -85,7 +85,7 @@ namespace TorroFen.Utils
             {
                 UseShellExecute = false,
                 CreateNoWindow = true,
-                RedirectStandardOutput = true
+                RedirectStandardOutput = wait
             })!;
             if (!wait)
             {
