@@ -1,4 +1,3 @@
-using System.Globalization;
 using TorroFen.Common;
 using TorroFen.Controllers;
 using Xunit;
@@ -33,17 +32,9 @@ public class CommonTests
         var wrongDigit = good[..17] + (good[17] == '0' ? '1' : '0');
         Assert.False(IDCardValidation.IDNumber(wrongDigit));
         Assert.False(IDCardValidation.IDNumber(IdNumber(new DateTime(1990, 3, 7), "99")));
-        // The 15-digit date is read as yy-MM-dd by a Chinese culture, where the program runs.
-        var culture = CultureInfo.CurrentCulture;
-        CultureInfo.CurrentCulture = new CultureInfo("zh-CN");
-        try
-        {
-            Assert.True(IDCardValidation.IDNumber("110101900307123"));
-        }
-        finally
-        {
-            CultureInfo.CurrentCulture = culture;
-        }
+        // The 15-digit date is 19yy-MM-dd in every culture.
+        Assert.True(IDCardValidation.IDNumber("110101900307123"));
+        Assert.False(IDCardValidation.IDNumber("110101901307123"));
         Assert.False(IDCardValidation.IDNumber("11010119900307"));
     }
 

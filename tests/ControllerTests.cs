@@ -1,6 +1,7 @@
 using System.Net;
 using System.Security.Cryptography;
 using GameAccelerator;
+using Newtonsoft.Json;
 using TorroFen.Common;
 using TorroFen.Controllers;
 using Xunit;
@@ -40,6 +41,8 @@ public class ControllerTests
         var config = new WebHookConfig("127.0.0.1", 8388, "chacha20-ietf-poly1305", "secret", @"a.example\nads.example\r\n@@@ads.example\nb.example");
 
         Assert.True(hook.Start(config).IsStart);
+        // The helpers are all pointed at 127.0.0.1:21180.
+        Assert.Equal(21180, hook.CurrentConfig!.localPort);
         Assert.Equal("True", GlobalCache.Config.Get("Proxy"));
         Assert.Equal(new[] { "a.example", "b.example" }, config.Ruler!.Rules);
         hook.Stop();
@@ -47,6 +50,32 @@ public class ControllerTests
         // A configuration that is no WebHookConfig does not start, and leaves the saved state.
         Assert.False(hook.Start(null!).IsStart);
         Assert.Equal("False", GlobalCache.Config.Get("Proxy"));
+    }
+
+    [Fact]
+    public void HelpersAreToldToStartByName()
+    {
+        var json = JsonConvert.SerializeObject(new NetfilterPipParameter { Status = PipStatus.Start }).ToLower();
+        Assert.Contains("\"status\":\"start\"", json);
+    }
+
+    [Fact]
+    public void DriverSetupSucceedsOnlyOnTheToolsSuccessOutput()
+    {
+        var tool = Path.Combine(AppContext.BaseDirectory, "gwds.exe");
+        try
+        {
+            File.WriteAllText(tool, "#!/bin/sh\necho \"$1 $2: 1056\"\n");
+            File.SetUnixFileMode(tool, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
+            Assert.True(NFSrFilter.InstallDirver());
+            File.WriteAllText(tool, "#!/bin/sh\necho access denied\n");
+            Assert.False(NFSrFilter.InstallDirver());
+        }
+        finally
+        {
+            File.Delete(tool);
+        }
+        Assert.False(NFSrFilter.InstallDirver());
     }
 
     [Fact]

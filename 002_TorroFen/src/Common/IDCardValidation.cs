@@ -84,7 +84,7 @@ namespace TorroFen.Common
             if ("11x22x35x44x53x12x23x36x45x54x13x31x37x46x61x14x32x41x50x62x15x33x42x51x63x21x34x43x52x64x65x71x81x82x91".IndexOf(verify.Remove(2), StringComparison.Ordinal) == -1)
                 return false;
             //校验年月日
-            if (!DateTime.TryParse(verify.Substring(6, 6).Insert(4, "-").Insert(2, "-"), out _))
+            if (!DateTime.TryParse("19" + verify.Substring(6, 6).Insert(4, "-").Insert(2, "-"), out _))
                 return false;
             return true;
         }

@@ -209,7 +209,7 @@ namespace TorroFen.Controllers
                 Address = RedirectorAddress,
                 TcpPort = NetworkHelper.GetAvailablePort(18788),
                 Status = PipStatus.Start,
-                Limit_Speed = 99999,
+                Limit_Speed = Limit_Speed,
                 Filter_Address = FilterAddress,
                 Local_Address = ComputerInfo.Instance.LocalIp
             }).ToLower();

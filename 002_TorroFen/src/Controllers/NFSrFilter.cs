@@ -140,7 +140,7 @@ namespace TorroFen.Controllers
                     }
                     else
                     {
-                        setupstatus = true;
+                        setupstatus = false;
                     }
                     Proc.WaitForExit(5000);
                     result = setupstatus;

@@ -65,7 +65,7 @@ namespace TorroFen.Controllers
                     global = false,
                     enabled = true,
                     configs = new List<Server>() { _config! },
-                    localPort = NetworkHelper.GetAvailablePort(21181),
+                    localPort = NetworkHelper.GetAvailablePort(21180),
                     isVerboseLogging = false,
                 };
 

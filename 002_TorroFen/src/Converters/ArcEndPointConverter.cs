@@ -36,9 +36,9 @@ namespace TorroFen.Converters
                 double percentValue = values[4].ExtractDouble();
                 if (!double.IsNaN(percentValue) && percentValue > 0)
                 {
-                    // A positive fifth value replaces the value: with min 0, max 100 and 0.25, the
-                    // value becomes 25.
-                    conversionValue = ((conversionMaxValue - conversionMinValue) * percentValue);
+                    // A positive fifth value replaces the value: with min 50, max 150 and 0.25, the
+                    // value becomes 75.
+                    conversionValue = conversionMinValue + ((conversionMaxValue - conversionMinValue) * percentValue);
                 }
             }
             // A range where max is not above min counts as full, which gives a whole circle.

@@ -15,7 +15,7 @@ namespace TorroFen.Converters
     {
         /// <summary>
         /// A positive double d gives Size(d/2, d/2), e.g. 80 gives 40 by 40; zero, negatives, null
-        /// and boxed ints instead return a default Point, not a Size.
+        /// and boxed ints give an empty Size of 0 by 0.
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
@@ -23,7 +23,7 @@ namespace TorroFen.Converters
             {
                 return new Size((double)value / 2, (double)value / 2);
             }
-            return new Point();
+            return new Size();
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

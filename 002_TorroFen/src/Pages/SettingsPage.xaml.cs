@@ -155,13 +155,19 @@ namespace TorroFen.Pages
         }
 
         /// <summary>
-        /// Only the config flag changes here; no registry entry is written.
+        /// Saves the config flag and writes the program's path as the Run value that
+        /// BtnClickTurnOff deletes.
         /// </summary>
         public void BtnClickTurnOn(object sender, RoutedEventArgs e)
         {
 
             GlobalCache.Config.Set("DisplayedAuto", "No");
             GlobalCache.Config.Save();
+            var currentUser =
+                Microsoft.Win32.Registry.LocalMachine.CreateSubKey(
+                    @"Software\WOW6432Node\Microsoft\Windows\CurrentVersion\Run");
+            currentUser.SetValue("TorroFen", Environment.ProcessPath!);
+            currentUser.Close();
 
         }
 

@@ -354,6 +354,7 @@ namespace TorroFen.Views
                 await MoveItemToFirstPositionAndUpdateUIAsync(list, "RA");
                 await MoveItemToFirstPositionAndUpdateUIAsync(list, "SEA");
                 await MoveItemToFirstPositionAndUpdateUIAsync(list, "CAN");
+                await MoveItemToFirstPositionAndUpdateUIAsync(list, "THA");
                 await MoveItemToFirstPositionAndUpdateUIAsync(list, "MAS");
                 await MoveItemToFirstPositionAndUpdateUIAsync(list, "BG");
                 await MoveItemToFirstPositionAndUpdateUIAsync(list, "BKK");
@@ -418,11 +419,11 @@ namespace TorroFen.Views
 
 
 #pragma warning disable CS4014 // 由于调用不会等待，因此在调用完成前将继续执行当前方法
-        internal void BrnRefresh_Click(object sender, RoutedEventArgs e)
+        internal async void BrnRefresh_Click(object sender, RoutedEventArgs e)
 #pragma warning restore CS4014 // 由于调用不会等待，因此在调用完成前将继续执行当前方法
         {
 
-            Task.Run(() =>
+            await Task.Run(() =>
             {
 
                 // Each node is pinged by HostName on a thread-pool thread, and the result is
