@@ -3,7 +3,8 @@
  * server's settings and shows LoadingPage, which moves on to StorePage; it then offers the update
  * and notice dialogs. A game chosen on the store page opens the line chooser, and the line chosen
  * there is accelerated in the mode the chooser stored. The window also opens the settings, runs
- * the two network repairs, stops the acceleration and asks before closing.
+ * the two network repairs, stops the acceleration and, unless a choice was saved, asks before
+ * closing.
  */
 using System;
 using System.Collections.Generic;
@@ -45,7 +46,7 @@ namespace TorroFen
             }
             if (Global.Settings.ShowForMe != "DontShow")
             {
-                new MessageForMe { Owner = this }.ShowDialog();
+                new MessageForMe(GlobalCache.CurrentSetting.TxtHuoDong) { Owner = this }.ShowDialog();
             }
         }
 
@@ -63,7 +64,7 @@ namespace TorroFen
 
         /// <summary>
         /// Opens the line chooser for the game over a dimmed window, and accelerates the line it
-        /// returns.
+        /// returns; a helper that fails is reported in a message box.
         /// </summary>
         internal async void ChooseLine(Game game)
         {
@@ -71,7 +72,14 @@ namespace TorroFen
             BackgroundMask.Visibility = Visibility.Visible;
             if (new ChooseLineView(game.GameType) { Owner = this }.ShowDialog() == true && GlobalCache.CurrentSSR != null)
             {
-                await Accelerate(game, GlobalCache.CurrentSSR);
+                try
+                {
+                    await Accelerate(game, GlobalCache.CurrentSSR);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                }
             }
         }
 
@@ -86,7 +94,7 @@ namespace TorroFen
         /// </summary>
         private async Task Accelerate(Game game, ShadowsocksR ssr)
         {
-            webHook.Start(new WebHookConfig(ssr.HostName, int.Parse(ssr.Port), ssr.Method, ssr.Password, pluginName: ssr.Plugin, pluginOption: ssr.Plugin_opts));
+            webHook.Start(new WebHookConfig(ssr.HostName, int.Parse(ssr.Port), ssr.Method, ssr.Password));
             if (game.GameType != "游戏")
             {
                 new ConsoleWindow().Show();
@@ -144,10 +152,26 @@ namespace TorroFen
             WindowState = WindowState.Minimized;
         }
 
+        /// <summary>
+        /// The choice MessageBoxViewStop saved in NoDisplayed: "True" quits, "False" minimises, and
+        /// anything else asks.
+        /// </summary>
         private void Window_Closing(object sender, CancelEventArgs e)
         {
             e.Cancel = true;
-            new MessageBoxViewStop { Owner = this }.ShowDialog();
+            switch (GlobalCache.Config.Get("NoDisplayed"))
+            {
+                case "True":
+                    NFController.ProcessExited(this, EventArgs.Empty);
+                    System.Diagnostics.Process.GetCurrentProcess().Kill();
+                    break;
+                case "False":
+                    WindowState = WindowState.Minimized;
+                    break;
+                default:
+                    new MessageBoxViewStop { Owner = this }.ShowDialog();
+                    break;
+            }
         }
     }
 }

@@ -30,7 +30,7 @@ namespace TorroFen.Controllers
             string error = string.Empty;
 
             var vs = new NFSrFilter();
-            vs.Start(out error, Constants.DefaultGateway.ToString(), true, 0);
+            vs.Start(out error, Constants.DefaultGateway?.ToString(), true, 0);
         }
 
         internal static void PcapSk5()
