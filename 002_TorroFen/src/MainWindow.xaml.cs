@@ -166,7 +166,7 @@ namespace TorroFen
                     System.Diagnostics.Process.GetCurrentProcess().Kill();
                     break;
                 case "False":
-                    WindowState = WindowState.Minimized;
+                    SystemBtn_Min(this, new RoutedEventArgs());
                     break;
                 default:
                     new MessageBoxViewStop { Owner = this }.ShowDialog();
