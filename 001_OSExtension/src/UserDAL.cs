@@ -774,8 +774,8 @@ namespace OSExtension
                     };
                     if (DataReader[ResourceLookup.ad(1165510405)] != DBNull.Value) { model.CreatTime = Convert.ToDateTime(DataReader[ResourceLookup.ad(1165510405)]).ToString(ResourceLookup.ad(1165510421)); }
                     if (DataReader[ResourceLookup.ad(1165515003)] != DBNull.Value) { model.BlockingTime = Convert.ToDateTime(DataReader[ResourceLookup.ad(1165515003)]).ToString(ResourceLookup.ad(1165510421)); }
-                    if (DataReader[ResourceLookup.ad(1165512357)] != null) { model.State = DataReader[ResourceLookup.ad(1165512357)].ToString(); }
-                    if (DataReader[ResourceLookup.ad(1165510454)] != null) { model.Invitation = DataReader[ResourceLookup.ad(1165510454)].ToString(); }
+                    if (DataReader[ResourceLookup.ad(1165512357)] != DBNull.Value) { model.State = DataReader[ResourceLookup.ad(1165512357)].ToString(); }
+                    if (DataReader[ResourceLookup.ad(1165510454)] != DBNull.Value) { model.Invitation = DataReader[ResourceLookup.ad(1165510454)].ToString(); }
                     return model;
                 }
                 return null;
@@ -798,17 +798,17 @@ namespace OSExtension
                     {
                         ID = DataReader[ResourceLookup.ad(1165509190)].ToString()
                     };
-                    if (DataReader[ResourceLookup.ad(1165510638)] != null) { model.EMail = DataReader[ResourceLookup.ad(1165510638)].ToString(); }
-                    if (DataReader[ResourceLookup.ad(1165510646)] != null) { model.Pwd = DataReader[ResourceLookup.ad(1165510646)].ToString(); }
-                    if (DataReader[ResourceLookup.ad(1165510604)] != null) { model.Authentication = DataReader[ResourceLookup.ad(1165510604)].ToString(); }
-                    if (DataReader[ResourceLookup.ad(1165510615)] != null) { model.AuthenticationName = DataReader[ResourceLookup.ad(1165510615)].ToString(); }
-                    if (DataReader[ResourceLookup.ad(1165510590)] != null) { model.Blockedstate = DataReader[ResourceLookup.ad(1165510590)].ToString(); }
-                    if (DataReader[ResourceLookup.ad(1165510539)] != null) { model.Phonestate = DataReader[ResourceLookup.ad(1165510539)].ToString(); }
-                    if (DataReader[ResourceLookup.ad(1165510554)] != null) { model.Transfer = DataReader[ResourceLookup.ad(1165510554)].ToString(); }
+                    if (DataReader[ResourceLookup.ad(1165510638)] != DBNull.Value) { model.EMail = DataReader[ResourceLookup.ad(1165510638)].ToString(); }
+                    if (DataReader[ResourceLookup.ad(1165510646)] != DBNull.Value) { model.Pwd = DataReader[ResourceLookup.ad(1165510646)].ToString(); }
+                    if (DataReader[ResourceLookup.ad(1165510604)] != DBNull.Value) { model.Authentication = DataReader[ResourceLookup.ad(1165510604)].ToString(); }
+                    if (DataReader[ResourceLookup.ad(1165510615)] != DBNull.Value) { model.AuthenticationName = DataReader[ResourceLookup.ad(1165510615)].ToString(); }
+                    if (DataReader[ResourceLookup.ad(1165510590)] != DBNull.Value) { model.Blockedstate = DataReader[ResourceLookup.ad(1165510590)].ToString(); }
+                    if (DataReader[ResourceLookup.ad(1165510539)] != DBNull.Value) { model.Phonestate = DataReader[ResourceLookup.ad(1165510539)].ToString(); }
+                    if (DataReader[ResourceLookup.ad(1165510554)] != DBNull.Value) { model.Transfer = DataReader[ResourceLookup.ad(1165510554)].ToString(); }
                     if (DataReader[ResourceLookup.ad(1165510405)] != DBNull.Value) { model.CreatTime = Convert.ToDateTime(DataReader[ResourceLookup.ad(1165510405)]).ToString(ResourceLookup.ad(1165510421)); }
                     if (DataReader[ResourceLookup.ad(1165515003)] != DBNull.Value) { model.BlockingTime = Convert.ToDateTime(DataReader[ResourceLookup.ad(1165515003)]).ToString(ResourceLookup.ad(1165510421)); }
-                    if (DataReader[ResourceLookup.ad(1165512357)] != null) { model.State = DataReader[ResourceLookup.ad(1165512357)].ToString(); }
-                    if (DataReader[ResourceLookup.ad(1165510454)] != null) { model.Invitation = DataReader[ResourceLookup.ad(1165510454)].ToString(); }
+                    if (DataReader[ResourceLookup.ad(1165512357)] != DBNull.Value) { model.State = DataReader[ResourceLookup.ad(1165512357)].ToString(); }
+                    if (DataReader[ResourceLookup.ad(1165510454)] != DBNull.Value) { model.Invitation = DataReader[ResourceLookup.ad(1165510454)].ToString(); }
 
                     model.LoginCount = Convert.ToInt32(DataReader[ResourceLookup.ad(1165510507)]);
                     model.InvitationCount = Convert.ToInt32(DataReader[ResourceLookup.ad(1165510522)]);
@@ -838,17 +838,17 @@ namespace OSExtension
                     {
                         ID = DataReader[ResourceLookup.ad(1165509190)].ToString()
                     };
-                    if (DataReader[ResourceLookup.ad(1165510626)] != null) { model.Phone = DataReader[ResourceLookup.ad(1165510626)].ToString(); }
-                    if (DataReader[ResourceLookup.ad(1165510646)] != null) { model.Pwd = DataReader[ResourceLookup.ad(1165510646)].ToString(); }
-                    if (DataReader[ResourceLookup.ad(1165510604)] != null) { model.Authentication = DataReader[ResourceLookup.ad(1165510604)].ToString(); }
-                    if (DataReader[ResourceLookup.ad(1165510615)] != null) { model.AuthenticationName = DataReader[ResourceLookup.ad(1165510615)].ToString(); }
-                    if (DataReader[ResourceLookup.ad(1165510590)] != null) { model.Blockedstate = DataReader[ResourceLookup.ad(1165510590)].ToString(); }
-                    if (DataReader[ResourceLookup.ad(1165510539)] != null) { model.Phonestate = DataReader[ResourceLookup.ad(1165510539)].ToString(); }
-                    if (DataReader[ResourceLookup.ad(1165510554)] != null) { model.Transfer = DataReader[ResourceLookup.ad(1165510554)].ToString(); }
+                    if (DataReader[ResourceLookup.ad(1165510626)] != DBNull.Value) { model.Phone = DataReader[ResourceLookup.ad(1165510626)].ToString(); }
+                    if (DataReader[ResourceLookup.ad(1165510646)] != DBNull.Value) { model.Pwd = DataReader[ResourceLookup.ad(1165510646)].ToString(); }
+                    if (DataReader[ResourceLookup.ad(1165510604)] != DBNull.Value) { model.Authentication = DataReader[ResourceLookup.ad(1165510604)].ToString(); }
+                    if (DataReader[ResourceLookup.ad(1165510615)] != DBNull.Value) { model.AuthenticationName = DataReader[ResourceLookup.ad(1165510615)].ToString(); }
+                    if (DataReader[ResourceLookup.ad(1165510590)] != DBNull.Value) { model.Blockedstate = DataReader[ResourceLookup.ad(1165510590)].ToString(); }
+                    if (DataReader[ResourceLookup.ad(1165510539)] != DBNull.Value) { model.Phonestate = DataReader[ResourceLookup.ad(1165510539)].ToString(); }
+                    if (DataReader[ResourceLookup.ad(1165510554)] != DBNull.Value) { model.Transfer = DataReader[ResourceLookup.ad(1165510554)].ToString(); }
                     if (DataReader[ResourceLookup.ad(1165510405)] != DBNull.Value) { model.CreatTime = Convert.ToDateTime(DataReader[ResourceLookup.ad(1165510405)]).ToString(ResourceLookup.ad(1165510421)); }
                     if (DataReader[ResourceLookup.ad(1165515003)] != DBNull.Value) { model.BlockingTime = Convert.ToDateTime(DataReader[ResourceLookup.ad(1165515003)]).ToString(ResourceLookup.ad(1165510421)); }
-                    if (DataReader[ResourceLookup.ad(1165512357)] != null) { model.State = DataReader[ResourceLookup.ad(1165512357)].ToString(); }
-                    if (DataReader[ResourceLookup.ad(1165510454)] != null) { model.Invitation = DataReader[ResourceLookup.ad(1165510454)].ToString(); }
+                    if (DataReader[ResourceLookup.ad(1165512357)] != DBNull.Value) { model.State = DataReader[ResourceLookup.ad(1165512357)].ToString(); }
+                    if (DataReader[ResourceLookup.ad(1165510454)] != DBNull.Value) { model.Invitation = DataReader[ResourceLookup.ad(1165510454)].ToString(); }
 
                     model.LoginCount = Convert.ToInt32(DataReader[ResourceLookup.ad(1165510507)]);
                     model.InvitationCount = Convert.ToInt32(DataReader[ResourceLookup.ad(1165510522)]);
