@@ -79,6 +79,12 @@ public class ControllerTests
     }
 
     [Fact]
+    public void GatewayFilterStartFailsWhenItsHelperCannotStart()
+    {
+        Assert.False(new NFSController().PipStart("127.0.0.1", "21180", "192.168.1.253"));
+    }
+
+    [Fact]
     public void IsJsonTakesOnlyAnObject()
     {
         Assert.True(JsonSplit.IsJson("{\"status\":0}"));

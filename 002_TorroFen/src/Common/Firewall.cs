@@ -56,7 +56,7 @@ namespace TorroFen.Common
         private static bool RuleExists(string ruleName)
         {
             string safeRuleName = (ruleName ?? string.Empty).Replace("\"", string.Empty);
-            Process process = new Process();
+            using Process process = new Process();
             process.StartInfo.FileName = "netsh";
             process.StartInfo.Arguments = $"advfirewall firewall show rule name=\"{safeRuleName}\"";
             process.StartInfo.RedirectStandardOutput = true;

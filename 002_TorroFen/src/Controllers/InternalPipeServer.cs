@@ -2,13 +2,15 @@
  * Runs one server end of a message-mode named pipe and turns its traffic into events. Start begins
  * an asynchronous wait, and the connection callback raises the connected event and starts reading.
  * Each read callback adds a chunk to a per-message Info until the pipe reports the message
- * complete, then raises the received event and starts a fresh read. A zero-byte read means the
- * client has gone, so the server raises the disconnected event and stops itself. SendMessage
- * writes UTF-8 text only while a client is connected. The callbacks share _isStopping and
- * _lockingObject, so that a stop in progress suppresses further connect and disconnect handling.
+ * complete, then raises the received event and starts a fresh read. A zero-byte read, or a read
+ * that fails on a broken pipe, means the client has gone, so the server raises the disconnected
+ * event and stops itself. SendMessage writes UTF-8 text only while a client is connected. The
+ * callbacks share _isStopping and _lockingObject, so that a stop in progress suppresses further
+ * connect and disconnect handling.
  */
 using System;
 using System.Collections.Concurrent;
+using System.IO;
 using System.IO.Pipes;
 using System.Text;
 using System.Threading.Tasks;
@@ -98,8 +100,7 @@ internal class InternalPipeServer(string pipeName, int maxNumberOfServerInstance
 
     public Task<TaskResult> SendMessage(string message)
     {
-        // The returned task completes only if a write was started; when no client is connected, it
-        // stays pending.
+        // When no client is connected, the returned task completes at once with IsSuccess false.
         var task = new TaskCompletionSource<TaskResult>();
         if (_pipeServer.IsConnected)
         {
@@ -117,6 +118,10 @@ internal class InternalPipeServer(string pipeName, int maxNumberOfServerInstance
                     task.SetException(ex);
                 }
             }, null);
+        }
+        else
+        {
+            task.SetResult(new TaskResult { IsSuccess = false });
         }
 
         return task.Task;
@@ -147,6 +152,15 @@ internal class InternalPipeServer(string pipeName, int maxNumberOfServerInstance
         }
         catch (Exception ex)
         {
+            // A pipe that can no longer be read ends the connection, as a zero-byte read does.
+            lock (_lockingObject)
+            {
+                if (_isStopping)
+                    return;
+
+                OnDisconnected();
+                Stop();
+            }
         }
     }
 
@@ -174,9 +188,10 @@ internal class InternalPipeServer(string pipeName, int maxNumberOfServerInstance
     {
         try
         {
-            // EndRead returns 0 when the client has closed its end, which leads to the else branch
-            // below.
-            var readBytes = _pipeServer.EndRead(result);
+            // EndRead returns 0 when the client has closed its end, and a broken pipe counts the
+            // same; both lead to the else branch below.
+            var readBytes = 0;
+            try { readBytes = _pipeServer.EndRead(result); } catch (IOException) { }
             if (readBytes > 0)
             {
                 var info = (Info) result.AsyncState;

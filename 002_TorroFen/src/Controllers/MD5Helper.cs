@@ -1,9 +1,10 @@
 /*
- * Produces lowercase hexadecimal MD5 digests of byte arrays and files. On its first successful
- * pass in the process, MyMD5StringEx opens the machine's FipsAlgorithmPolicy key and sets Enabled
- * to 0 if it reads 1, recording this in FPSStatus. It then hashes with the framework MD5. Any
- * exception on that path, including a missing key or no write access, falls back to MyMD5String,
- * which uses HashMD5. MD5File reads a whole file and passes it through MyMD5StringEx.
+ * Produces lowercase hexadecimal MD5 digests of byte arrays and files. Until it has found the
+ * machine's FipsAlgorithmPolicy Enabled value other than 1, recording this in FPSStatus,
+ * MyMD5StringEx reads that key; while the policy is on, it hashes with MyMD5String (HashMD5) and
+ * leaves the policy as it is. Otherwise it hashes with the framework MD5. Any exception on that
+ * path, including a missing key or no write access, also falls back to MyMD5String. MD5File reads a
+ * whole file and passes it through MyMD5StringEx.
  */
 using System;
 using System.Diagnostics;
@@ -41,7 +42,7 @@ public static class MD5Helper
             try
             {
                 var view = Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32;
-                var root = RegistryKey.OpenBaseKey(registry, view);
+                using var root = RegistryKey.OpenBaseKey(registry, view);
                 return root.OpenSubKey(path, true);
             }
             catch (Exception ex)
@@ -63,21 +64,20 @@ public static class MD5Helper
         byte[] result;
         try
         {
-            // FPSStatus becomes true only after the key is read, so a failed attempt is tried
-            // again on the next call.
+            // FPSStatus becomes true only after the key is read and the policy found off, so a
+            // failed attempt is tried again on the next call.
             if (!FPSStatus)
             {
-                var key =
+                using var key =
                     RegistryKeyHelper.OpenKey(@"System\CurrentControlSet\Control\Lsa\FipsAlgorithmPolicy\",
                         RegistryHive.LocalMachine);
                 var value = key.GetValue("Enabled").ToString();
                 if (value == "1")
                 {
-                    key.SetValue("Enabled", 0);
+                    return MyMD5String(bytes);
                 }
 
                 FPSStatus = true;
-                key.Close();
             }
 
             var md5 = MD5.Create();

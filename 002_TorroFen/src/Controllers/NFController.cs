@@ -130,15 +130,13 @@ namespace TorroFen.Controllers
             string exefile = workpath + "\\driversetup.exe";
             try
             {
-                // This path is relative to the current directory, while the argument above uses
-                // the base directory; they point at the same file only when the two directories
-                // match.
-                bool flag = File.Exists("log\\mxsetupwfp.log");
+                // The same log file that the argument above names, under the base directory.
+                bool flag = File.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\log\\mxsetupwfp.log");
                 if (flag)
                 {
                     try
                     {
-                        File.Delete("log\\mxsetupwfp.log");
+                        File.Delete(AppDomain.CurrentDomain.BaseDirectory + "\\log\\mxsetupwfp.log");
                         // Each stale process gets up to 10 kill attempts one second apart,
                         // stopping as soon as none with that name remain; a failed kill is ignored
                         // because the process may already be gone.
@@ -176,9 +174,8 @@ namespace TorroFen.Controllers
                 Proc.StartInfo.CreateNoWindow = true;
                 Proc.OutputDataReceived += new DataReceivedEventHandler(delegate (object o, DataReceivedEventArgs e)
                 {
-                    // A line is parsed only when HasExited is already true, so lines that arrive
-                    // while the tool is still running are skipped.
-                    if (!string.IsNullOrEmpty(e.Data) && Proc.HasExited)
+                    // Every non-empty line is parsed, also while the tool is still running.
+                    if (!string.IsNullOrEmpty(e.Data))
                     {
                         try
                         {
@@ -238,7 +235,7 @@ namespace TorroFen.Controllers
         {
             try
             {
-                Process p = new Process();
+                using Process p = new Process();
                 p.StartInfo.FileName = "cmd.exe";
                 p.StartInfo.UseShellExecute = false;
                 p.StartInfo.RedirectStandardInput = false;
@@ -298,6 +295,7 @@ namespace TorroFen.Controllers
             Instance.StartInfo.CreateNoWindow = true;
             Instance.ErrorDataReceived += new DataReceivedEventHandler(Instance_ErrorDataReceived);
             Instance.Start();
+            Instance.BeginErrorReadLine();
             // If the helper is running right after Start, its stdout is pumped on a background
             // task for as long as the stream stays open. Otherwise Start is called again and this
             // method blocks until that run exits.
@@ -576,6 +574,8 @@ namespace TorroFen.Controllers
         /// </summary>
         async Task SetTunRoute(string tunName, string tunGateway, string mode)
         {
+            // The routes of an earlier run are deleted before the list that names them is replaced.
+            ClearRoute();
             RouteTables = new List<IPForwardRow>();
             List<string> arr = mode.Split(',').ToList<string>().Select((string x) => x).ToList<string>();
             List<string> IpbyPassCIDR = new List<string>();

@@ -1,10 +1,10 @@
 /*
  * Starts the gateway filter console helper with a fresh named-pipe server id, then polls for up to
  * about 10 seconds while pipe events move State to Started or Stopped. When the helper connects it
- * receives a lowercased JSON configuration with the redirector address, the address reserved for
- * the console and this machine's local IP. An "access" message from the helper switches the
- * console view to its connected display. Stop tears down the pipe and kills the helper if it has
- * not exited within 15 seconds.
+ * is Started and receives a lowercased JSON configuration with the redirector address, the address
+ * reserved for the console and this machine's local IP. An "access" message from the helper
+ * switches the console view to its connected display. Stop tears down the pipe and kills the helper
+ * if it has not exited within 15 seconds.
  */
 using TorroFen.Common;
 using TorroFen.JsonModel;
@@ -49,8 +49,8 @@ namespace TorroFen.Controllers
         public PipeServer Pipe;
 
         /// <summary>
-        /// Set to Starting by PipStart, to Stopped by the pipe disconnect handler, and polled by
-        /// PipStart's wait loop.
+        /// Set to Starting by PipStart, to Started by the pipe connect handler, to Stopped by the
+        /// pipe disconnect handler, and polled by PipStart's wait loop.
         /// </summary>
         public State State;
 
@@ -115,7 +115,7 @@ namespace TorroFen.Controllers
                 );
                 Instance.StartInfo.Verb = "runas";
                 Instance.StartInfo.RedirectStandardInput = false;
-                Instance.StartInfo.RedirectStandardOutput = false;
+                Instance.StartInfo.RedirectStandardOutput = true;
                 Instance.StartInfo.UseShellExecute = false;
                 Instance.StartInfo.CreateNoWindow = true;
                 Instance.Exited += NFSController.ProcessExited;
@@ -127,7 +127,7 @@ namespace TorroFen.Controllers
                 Instance.BeginOutputReadLine();
                 Instance.BeginErrorReadLine();
                 // 1000 checks at 10 ms give about 10 seconds; a disconnect before the helper
-                // reports Started makes the method stop everything and return false.
+                // connects, no connection in that time, or an error makes the method return false.
                 for (int i = 0; i < 1000; i = checked(i + 1))
                 {
                     Thread.Sleep(10);
@@ -144,7 +144,7 @@ namespace TorroFen.Controllers
                 Stop();
             }
             catch { }
-            return true;
+            return false;
         }
 
         protected virtual void OnReadNewLine(string line)
@@ -214,6 +214,7 @@ namespace TorroFen.Controllers
                 Local_Address = ComputerInfo.Instance.LocalIp
             }).ToLower();
             Pipe.SendMessage(Pipe.ServerId, str);
+            State = State.Started;
         }
     }
 }

@@ -85,9 +85,9 @@ namespace TorroFen.Controllers
             try
             {
                 string exefile = AppDomain.CurrentDomain.BaseDirectory + NFSrFilter.dirverSetup;
-                // This existence check uses a path relative to the current directory, while the
-                // launch below uses the base directory.
-                if (File.Exists(NFSrFilter.dirverSetup))
+                // Stale copies are killed only when the tool is in the base directory, where it is
+                // launched from below.
+                if (File.Exists(exefile))
                 {
 
                     try
@@ -166,8 +166,8 @@ namespace TorroFen.Controllers
         }
 
         /// <summary>
-        /// Compares the two MD5 strings ordinally; a missing file makes the hashing throw, which
-        /// Init catches.
+        /// Compares the two MD5 strings ordinally; a missing file hashes to an empty string, so it
+        /// never matches an existing one.
         /// </summary>
         private static bool isValidFileContent(string filePath1, string filePath2)
         {
@@ -185,8 +185,8 @@ namespace TorroFen.Controllers
                 string text = Snippets.Is64BitOS() ? "x64" : "x86";
                 string filePath = Directory.GetCurrentDirectory() + @"\" + NFSrFilter.dirverDir + @"\" + text + @"\gwfilter.sys";
                 // Sysnative is the alias through which a 32-bit process reaches the real System32
-                // under WOW64 file redirection.
-                string filePath2 = Environment.GetFolderPath(Environment.SpecialFolder.Windows) + @"\Sysnative\drivers\" + NFSrFilter.NF_DirverName + ".sys";
+                // under WOW64 file redirection; other processes use System32 itself.
+                string filePath2 = Environment.GetFolderPath(Environment.SpecialFolder.Windows) + (Environment.Is64BitOperatingSystem && !Environment.Is64BitProcess ? @"\Sysnative" : @"\System32") + @"\drivers\" + NFSrFilter.NF_DirverName + ".sys";
                 if (NFSrFilter.isValidFileContent(filePath2, filePath) && NFSrFilter.CheackServiceRun())
                 {
                     return true;
@@ -309,7 +309,7 @@ namespace TorroFen.Controllers
                 // the OS chose for it; returns null if the connection fails.
                 try
                 {
-                    TcpClient tcpClient = new TcpClient();
+                    using TcpClient tcpClient = new TcpClient();
                     tcpClient.Connect(remoteip, reomteport);
                     string localip = ((IPEndPoint)tcpClient.Client.LocalEndPoint).Address.ToString();
                     tcpClient.Close();
@@ -337,7 +337,7 @@ namespace TorroFen.Controllers
             for (int i = 10; i > 0; i = checked(i - 1))
             {
                 num = checked(num - 1);
-                if (num.ToString() != localIP.Split('.')[3])
+                if (num.ToString() != localIP?.Split('.')[3])
                 {
                     if (Snippets.GetAveragePing(string.Format("{0}.{1}.{2}.{3}", new object[]
                     {

@@ -22,10 +22,11 @@ namespace TorroFen.Controllers
             try
             {
 
-                Constants.DefaultGateway = Snippets.GetGatewayForDestination(System.Net.IPAddress.Parse(GlobalCache.CurrentSSR.HostName));
+                Constants.DefaultGateway = Snippets.GetGatewayForDestination(Dns.GetHostAddresses(GlobalCache.CurrentSSR.HostName, System.Net.Sockets.AddressFamily.InterNetwork)[0]);
             }
             catch
             {
+                Constants.DefaultGateway = null;
             }
             string error = string.Empty;
 

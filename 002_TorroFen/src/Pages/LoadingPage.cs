@@ -163,8 +163,8 @@ namespace TorroFen.Pages
         }
         internal async void InitThread()
         {
-            // Any failure jumps to the empty catch, so one failed extraction silently skips every
-            // later file and the firewall rules too.
+            // ExtractResFile logs its own failures and goes on; any other failure, such as a folder
+            // that cannot be created, skips the rest and is logged by the catch.
             try
             {
                 var curr = Environment.CurrentDirectory + "\\";
@@ -257,8 +257,9 @@ namespace TorroFen.Pages
                 });
 
             }
-            catch
+            catch (Exception ex)
             {
+                LogHelper.Error($"InitThread: {ex.Message}");
             }
         }
     }

@@ -184,7 +184,7 @@ namespace TorroFen.Pages
                 var applicationName = "TorroFen";
                 var runPath = @"Software\Microsoft\Windows\CurrentVersion\Run";
                 var runPaths = OpenKey(runPath, RegistryHive.CurrentUser);
-                if (runPaths != null) runPaths = CreatKey(runPath, RegistryHive.CurrentUser);
+                if (runPaths == null) runPaths = CreatKey(runPath, RegistryHive.CurrentUser);
                 runPaths.DeleteValue(applicationName);
                 runPaths.Close();
             }

@@ -3,10 +3,11 @@
  * an embedded resource to disk. The const paths sit under Program Files and the Windows system
  * folders. The Resource_Path prefixes name manifest resources inside this assembly, and the static
  * folders come from the working directory. ExtractResFile takes a full resource name and a
- * destination path, and writes the file once.
+ * destination path, and writes the file once; a failed copy is logged and leaves no file.
  */
 using System.IO;
 using System.Reflection;
+using TorroFen.Common;
 
 namespace TorroFen.Utils
 {
@@ -95,11 +96,12 @@ namespace TorroFen.Utils
 
         /// <summary>
         /// Copies the embedded resource resFileName into outputFile unless outputFile already
-        /// exists; it reports nothing, so callers learn of success only by checking for the file.
+        /// exists; a failure is written to the log, so callers learn of success only by checking
+        /// for the file.
         /// </summary>
         internal static void ExtractResFile(string resFileName, string outputFile)
         {
-            // An existing file, even an older or partly written one, is never replaced.
+            // An existing file, even an older one, is never replaced.
             if (File.Exists(outputFile)) { return; }
             BufferedStream inStream = null;
             FileStream outStream = null;
@@ -124,12 +126,16 @@ namespace TorroFen.Utils
                 }
                 outStream.Flush();
             }
-            catch (Exception)
-            { return; }
+            catch (Exception ex)
+            {
+                // A partly written file is removed, so that a later call writes it again.
+                if (outStream != null) { outStream.Close(); File.Delete(outputFile); }
+                LogHelper.Error($"ExtractResFile {resFileName}: {ex.Message}");
+                return;
+            }
             finally
             {
-                // Runs on every path; if the copy failed part way, the partly written file stays,
-                // and the exists check above makes later calls keep it.
+                // Runs on every path and closes both streams.
                 outStream?.Close();
                 inStream?.Close();
             }

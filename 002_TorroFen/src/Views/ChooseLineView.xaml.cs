@@ -1,11 +1,11 @@
 /*
  * Runs the node picker window. The left list shows the game's regions from QFlist. Choosing a
- * region filters the global node list by that region and sorts it by numeric delay. A thread-pool
- * task then marks the first node as recommended and moves nodes remembered in config to just below
- * it. The static list field is the shared working set: selection, search, refresh and the marking
- * routines all replace or change it, and listView1 is then pointed at it again and refreshed.
- * Choosing a node stores it as GlobalCache.CurrentSSR and saves its remark under the region's
- * config key, which the marking step reads back on the next visit.
+ * region filters the global node list by that region and sorts it by numeric delay. A pass on the
+ * UI thread then marks the first node as recommended and moves nodes remembered in config to just
+ * below it. The static list field is the shared working set: selection, search, refresh and the
+ * marking routines all replace or change it, and listView1 is then pointed at it again and
+ * refreshed. Choosing a node stores it as GlobalCache.CurrentSSR and saves its remark under the
+ * region's config key, which the marking step reads back on the next visit.
  */
 #pragma warning disable CS8625
 #pragma warning disable CS8600
@@ -175,7 +175,7 @@ namespace TorroFen.Views
       /// <summary>
       /// Runs synchronously up to its await, so list has already been replaced by the region's
       /// sorted nodes when the caller continues. The labels and history moves are applied later on
-      /// a thread-pool thread.
+      /// the UI thread, where search and region changes also change the list.
       /// </summary>
       internal async Task RefreshAllSSR(string type)
         {
@@ -213,13 +213,13 @@ namespace TorroFen.Views
         /// <param name="e"></param>
         internal void ListBoxGameArea_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // Hides the placeholder before the index check, so it is hidden even when the
-            // selection is cleared.
-            Global.choosView.JieGameName_Copy.Visibility = Visibility.Collapsed;//添加节点隐藏掉
+            // Hides the placeholder after the index check, so a search that clears the selection
+            // keeps the placeholder it has just shown.
             if (listBoxGameArea.SelectedIndex < 0)
             {
                 return;
             }
+            Global.choosView.JieGameName_Copy.Visibility = Visibility.Collapsed;//添加节点隐藏掉
             // Relies on QFlist being the list box's item source, so the selected index addresses
             // the same Game.
             GlobalCache.CurrentGame = QFlist[listBoxGameArea.SelectedIndex];
@@ -303,9 +303,9 @@ namespace TorroFen.Views
         internal async Task RefreshSSRAsync()
 #pragma warning restore CS1998 // 异步方法缺少 "await" 运算符，将以同步方式运行
         {
-            // Runs on a thread-pool thread and changes the shared list and its items. Callers must
-            // not change the list at the same time.
-            await Task.Run(async () =>
+            // Runs on the UI thread, through the window's dispatcher, so the shared list and its
+            // items are never changed by two threads at once.
+            await Dispatcher.InvokeAsync(async () =>
             {
 
                 // 清除 Model 属性的值
@@ -360,7 +360,7 @@ namespace TorroFen.Views
                 await MoveItemToFirstPositionAndUpdateUIAsync(list, "BKK");
                 await MoveItemToFirstPositionAndUpdateUIAsync(list, "Fr");
 
-            });
+            }).Task.Unwrap();
         }
 
 
@@ -382,9 +382,9 @@ namespace TorroFen.Views
                     itemToMove.GeHostName = "历史节点";
                     list.Remove(itemToMove);
                     // Inserting at 1 keeps the recommended node at index 0 unless the moved item
-                    // was that node itself.
-                    list.Insert(1, itemToMove);
-                    await Dispatcher.CurrentDispatcher.InvokeAsync(() => { });
+                    // was that node itself; a node that was alone goes back to index 0.
+                    list.Insert(Math.Min(1, list.Count), itemToMove);
+                    await Dispatcher.InvokeAsync(() => { });
                 }
             }
             await Task.CompletedTask;
@@ -422,13 +422,15 @@ namespace TorroFen.Views
         internal async void BrnRefresh_Click(object sender, RoutedEventArgs e)
 #pragma warning restore CS4014 // 由于调用不会等待，因此在调用完成前将继续执行当前方法
         {
-
+            // The pings go over a copy, so a search or region change meanwhile does not change
+            // the list that they walk.
+            var nodes = list.ToList();
             await Task.Run(() =>
             {
 
                 // Each node is pinged by HostName on a thread-pool thread, and the result is
                 // stored as text in Delay_, the same string the sorts parse.
-                list.ForEach(t => t.Delay_ = NetHelper.Icmppings(t.HostName).ToString());
+                nodes.ForEach(t => t.Delay_ = NetHelper.Icmppings(t.HostName).ToString());
 
 
             });
@@ -667,8 +669,9 @@ namespace TorroFen.Views
             else
             {
                 // The assignment selects row 1 in the view and also yields 1 as the index. The
-                // second listed node, which follows the recommended one, becomes CurrentSSR.
-                GlobalCache.CurrentSSR = list[listView1.SelectedIndex = 1];
+                // second listed node, which follows the recommended one, becomes CurrentSSR; with a
+                // single node it is that one, and with none CurrentSSR is null.
+                GlobalCache.CurrentSSR = list.ElementAtOrDefault(listView1.SelectedIndex = Math.Min(1, list.Count - 1));
                 this.DialogResult = true;
             }
 

@@ -1,9 +1,10 @@
 /*
  * Shows the current connection details in a dialog owned by the main window, drawn over the user's
- * wallpaper. The constructor registers the window in Global.consoleView and sets the background.
- * It then starts a retry timer that calls RefreshData every two seconds while both the location
- * and IP blocks still hold the placeholder text from the XAML. RefreshData prefers the values in
- * Constants and otherwise parses the strings reported by PcapController.
+ * wallpaper. The constructor registers the window in Global.consoleView and sets the background. It
+ * then starts a retry timer that calls RefreshData every two seconds while the location block still
+ * holds the placeholder text from the XAML or the firewall hint that RefreshData leaves there while
+ * the location or IP is missing. RefreshData prefers the values in Constants and otherwise parses
+ * the strings reported by PcapController.
  */
 using System.Net;
 using System.Windows;
@@ -85,9 +86,9 @@ namespace TorroFen.Views
 
             retryTimer.Tick += (sender, e) =>
             {
-                // Both blocks must still show the placeholder, so once RefreshData writes either
-                // one, including the firewall hint, later ticks do nothing.
-                if (parametersss.Text == "获取中......" && parameters.Text == "获取中......")
+                // RefreshData leaves the firewall hint in this block while the location or IP is
+                // missing, so later ticks try again until both have arrived.
+                if (parametersss.Text == "获取中......" || parametersss.Text == "请关闭防火墙或允许防火墙后重新加速！")
                 {
                     RefreshData();
                 }
