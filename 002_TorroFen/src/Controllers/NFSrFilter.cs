@@ -186,7 +186,7 @@ namespace TorroFen.Controllers
                 string filePath = Directory.GetCurrentDirectory() + @"\" + NFSrFilter.dirverDir + @"\" + text + @"\gwfilter.sys";
                 // Sysnative is the alias through which a 32-bit process reaches the real System32
                 // under WOW64 file redirection; other processes use System32 itself.
-                string filePath2 = Environment.GetFolderPath(Environment.SpecialFolder.Windows) + (Environment.Is64BitOperatingSystem && !Environment.Is64BitProcess ? @"\Sysnative" : @"\System32") + @"\drivers\" + NFSrFilter.NF_DirverName + ".sys";
+                string filePath2 = Environment.GetFolderPath(Environment.SpecialFolder.Windows) + (Snippets.Is64BitOS() && !Environment.Is64BitProcess ? @"\Sysnative" : @"\System32") + @"\drivers\" + NFSrFilter.NF_DirverName + ".sys";
                 if (NFSrFilter.isValidFileContent(filePath2, filePath) && NFSrFilter.CheackServiceRun())
                 {
                     return true;
