@@ -98,7 +98,7 @@ namespace TorroFen
             if (game.GameType != "游戏")
             {
                 new ConsoleWindow().Show();
-                await Task.Run(() => new ZCYontroller().Pcap());
+                await Task.Run(() => new ZCYController().Pcap());
                 return;
             }
             var nf = new NFController(ssr);

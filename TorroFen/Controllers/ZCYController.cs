@@ -5,14 +5,14 @@ using System.Net;
 
 namespace TorroFen.Controllers
 {
-    internal class ZCYontroller
+    internal class ZCYController
     {
         System.Diagnostics.Process controller;
         private TUNConfig _tunConfig;
         private IPAddress _serverRemoteAddress;
         public static IPAddress DefaultGateway;
 
-        public ZCYontroller()
+        public ZCYController()
         {
 
         }
