@@ -1,6 +1,6 @@
 /*
  * Runs MySQL commands for the rest of the program through two static entry points that share one
- * setup step. ExecuteNonQuery2 opens, runs and disposes its own connection and returns the
+ * setup step. ExecuteNonQuery opens, runs and disposes its own connection and returns the
  * affected row count. ExecuteReader opens a connection and hands it over inside the returned
  * reader, so the reader's lifetime decides when the connection closes. Both go through
  * PrepareCommand, which opens the connection if needed and copies text, timeout, type and
@@ -19,7 +19,7 @@ public abstract class SqlHelper
     /// <summary>
     /// 执行操作
     /// </summary>
-    internal static int ExecuteNonQuery2(string connectionString, CommandType commandType, string commandText, int timeOut, params MySqlParameter[] commandParameters)
+    internal static int ExecuteNonQuery(string connectionString, CommandType commandType, string commandText, int timeOut, params MySqlParameter[] commandParameters)
     {
         // The connection below is disposed by the using block when the method returns or throws,
         // which closes it.

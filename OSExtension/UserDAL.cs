@@ -118,7 +118,7 @@ namespace OSExtension
             }
             strSQL.Append(strField.ToString().TrimEnd(','));
             strSQL.Append(ResourceLookup.ad(1165511942) + Escape(model.SerialCode) + ResourceLookup.ad(1165512428));
-            return SqlHelper.ExecuteNonQuery2(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000) > 0;
+            return SqlHelper.ExecuteNonQuery(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000) > 0;
         }
         //验证CDK
         public CDKey CDKeyFind(string id)
@@ -449,7 +449,7 @@ namespace OSExtension
             strSQL.Append(ResourceLookup.ad(1165509783));
             strSQL.Append(strValue.ToString().TrimEnd(','));
             strSQL.Append(')');
-            return SqlHelper.ExecuteNonQuery2(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000) > 0;
+            return SqlHelper.ExecuteNonQuery(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000) > 0;
         }
         /// <summary>
         /// 修改一条数据
@@ -556,7 +556,7 @@ namespace OSExtension
 
             strSQL.Append(strField.ToString().TrimEnd(','));
             strSQL.Append(ResourceLookup.ad(1165510216) + Escape(model.ID) + ResourceLookup.ad(1165512428));
-            return SqlHelper.ExecuteNonQuery2(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000) > 0;
+            return SqlHelper.ExecuteNonQuery(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000) > 0;
         }
         /// <summary>
         /// 修改一条数据
@@ -664,7 +664,7 @@ namespace OSExtension
 
             strSQL.Append(strField.ToString().TrimEnd(','));
             strSQL.Append(ResourceLookup.ad(1165510216) + Escape(model.ID) + ResourceLookup.ad(1165512428));
-            return SqlHelper.ExecuteNonQuery2(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000) > 0;
+            return SqlHelper.ExecuteNonQuery(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000) > 0;
         }
         /// <summary>
         /// 查找一条数据
@@ -927,7 +927,7 @@ namespace OSExtension
             strSQL.Append(ResourceLookup.ad(1165509783));
             strSQL.Append(strValue.ToString().TrimEnd(','));
             strSQL.Append(')');
-            return SqlHelper.ExecuteNonQuery2(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000) > 0;
+            return SqlHelper.ExecuteNonQuery(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000) > 0;
         }
         /// <summary>
         /// 修改一条数据
@@ -955,7 +955,7 @@ namespace OSExtension
             }
             strSQL.Append(strField.ToString().TrimEnd(','));
             strSQL.Append(ResourceLookup.ad(1165510216) + Escape(model.ID) + ResourceLookup.ad(1165512428));
-            return SqlHelper.ExecuteNonQuery2(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000) > 0;
+            return SqlHelper.ExecuteNonQuery(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000) > 0;
         }
         /// <summary>
         /// 删除一条数据
@@ -964,7 +964,7 @@ namespace OSExtension
         {
             StringBuilder strSQL = new StringBuilder();
             strSQL.Append(ResourceLookup.ad(1165515189) + Escape(id) + ResourceLookup.ad(1165509570));
-            return SqlHelper.ExecuteNonQuery2(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000) > 0;
+            return SqlHelper.ExecuteNonQuery(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000) > 0;
         }
         /// <summary>
         /// 查找一条数据

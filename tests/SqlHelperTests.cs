@@ -16,11 +16,11 @@ public class SqlHelperTests
     [Fact]
     public void WritesWithParametersReadsBackAndClosesWithTheReader()
     {
-        SqlHelper.ExecuteNonQuery2(ConnectionString, CommandType.Text, "CREATE TABLE IF NOT EXISTS node (name VARCHAR(64) PRIMARY KEY, port INT)", 30);
-        SqlHelper.ExecuteNonQuery2(ConnectionString, CommandType.Text, "DELETE FROM node", 30);
+        SqlHelper.ExecuteNonQuery(ConnectionString, CommandType.Text, "CREATE TABLE IF NOT EXISTS node (name VARCHAR(64) PRIMARY KEY, port INT)", 30);
+        SqlHelper.ExecuteNonQuery(ConnectionString, CommandType.Text, "DELETE FROM node", 30);
         var insert = "INSERT INTO node (name, port) VALUES (@name, @port)";
-        Assert.Equal(1, SqlHelper.ExecuteNonQuery2(ConnectionString, CommandType.Text, insert, 30, new MySqlParameter("@name", "o'hare"), new MySqlParameter("@port", 8388)));
-        Assert.Equal(1, SqlHelper.ExecuteNonQuery2(ConnectionString, CommandType.Text, insert, 30, new MySqlParameter("@name", "tokyo"), new MySqlParameter("@port", 443)));
+        Assert.Equal(1, SqlHelper.ExecuteNonQuery(ConnectionString, CommandType.Text, insert, 30, new MySqlParameter("@name", "o'hare"), new MySqlParameter("@port", 8388)));
+        Assert.Equal(1, SqlHelper.ExecuteNonQuery(ConnectionString, CommandType.Text, insert, 30, new MySqlParameter("@name", "tokyo"), new MySqlParameter("@port", 443)));
 
         long session = 0;
         var rows = new List<(string, int)>();

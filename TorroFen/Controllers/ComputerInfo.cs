@@ -1,6 +1,6 @@
 /*
  * Finds the active network adapter and exposes its IPv4 address and MAC. IP returns the cached
- * public address, filling it from settings when empty. GetActiveIpAndMac2 and GetDefNetworkDetails
+ * public address, filling it from settings when empty. GetActiveIpAndMac and GetDefNetworkDetails
  * pass that address to Snippets.GetGatewayForDestination and pick the first adapter whose IPv4
  * gateway text equals the result. LocalIp runs the lookup on every read, and failures give empty
  * strings or null rather than exceptions.
@@ -27,7 +27,7 @@ namespace TorroFen.Controllers
         /// If an exception occurs, both outputs become empty strings; if no adapter matches, the
         /// null-conditional reads leave them null instead.
         /// </summary>
-        public static void GetActiveIpAndMac2(out string mac, out string ipv4)
+        public static void GetActiveIpAndMac(out string mac, out string ipv4)
         {
             try
             {
@@ -72,7 +72,7 @@ namespace TorroFen.Controllers
         {
             get
             {
-                GetActiveIpAndMac2(out var mac, out var ip);
+                GetActiveIpAndMac(out var mac, out var ip);
                 // Each read also overwrites Constants.DefaultLOC, with null when no adapter
                 // matched.
                 Constants.DefaultLOC = ip;
