@@ -131,8 +131,7 @@ namespace TorroFen.Controllers
             try
             {
                 // The same log file that the argument above names, under the base directory.
-                bool flag = File.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\log\\mxsetupwfp.log");
-                if (flag)
+                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\log\\mxsetupwfp.log"))
                 {
                     try
                     {
@@ -140,11 +139,9 @@ namespace TorroFen.Controllers
                         // Each stale process gets up to 10 kill attempts one second apart,
                         // stopping as soon as none with that name remain; a failed kill is ignored
                         // because the process may already be gone.
-                        foreach (Process p in from x in Process.GetProcessesByName(Path.GetFileNameWithoutExtension("driversetup.exe"))
-                                              where true
-                                              select x)
+                        foreach (Process p in Process.GetProcessesByName(Path.GetFileNameWithoutExtension("driversetup.exe")))
                         {
-                            for (int index = 0; index < 10; index = checked(index + 1))
+                            for (int index = 0; index < 10; index++)
                             {
                                 try
                                 {
@@ -179,21 +176,20 @@ namespace TorroFen.Controllers
                     {
                         try
                         {
-                            var anonymouseObject = new { code = 0, errormessage = "" };
+                            var anonymousObject = new { code = 0, errormessage = "" };
 
                             // Greedy match from the first '{' to the last '}' on the line; for a
                             // line such as prefix text followed by {"code":0,"errormessage":""},
                             // the object is extracted and code 0 sets setupstatus to true.
                             string pattern = @"\{.*(?=\})\}";
-                            Regex ss = new Regex(pattern, RegexOptions.IgnoreCase);
-                            var abc = ss.Match(e.Data.ToString());
-                            if (abc.Success)
+                            Regex regex = new Regex(pattern, RegexOptions.IgnoreCase);
+                            var match = regex.Match(e.Data);
+                            if (match.Success)
                             {
-                                string jsonString = abc.Value;
+                                string jsonString = match.Value;
 
-                                var resultjson = JsonConvert.DeserializeAnonymousType(jsonString, anonymouseObject);
+                                var resultjson = JsonConvert.DeserializeAnonymousType(jsonString, anonymousObject);
                                 setupstatus = (resultjson.code == 0);
-                                int result = resultjson.code;
                             }
                         }
                         catch (Exception)
@@ -203,10 +199,9 @@ namespace TorroFen.Controllers
                 });
                 Proc.ErrorDataReceived += new DataReceivedEventHandler(delegate (object o, DataReceivedEventArgs e)
                 {
-                    string.IsNullOrEmpty(e.Data);
                     Proc.Close();
                 });
-                Proc!.Start();
+                Proc.Start();
                 Proc.BeginOutputReadLine();
                 // Waits at most 60 seconds and then goes on to the service check whether or not
                 // the tool has finished.
@@ -357,15 +352,8 @@ namespace TorroFen.Controllers
             {
                 try
                 {
-                    string[] array = e.Message.Split('\n');
-                    List<string> modelList = ((array != null) ? array.ToList() : null);
-                    if (modelList != null)
-                    {
-                        modelList.RemoveAll(delegate (string x)
-                        {
-                            return string.IsNullOrEmpty(x);
-                        });
-                    }
+                    List<string> modelList = e.Message.Split('\n').ToList();
+                    modelList.RemoveAll(string.IsNullOrEmpty);
                     // Every non-blank line deserializes the whole message and raises the flow
                     // event once, so a message split into two non-empty lines raises two events
                     // with the same data.
@@ -412,7 +400,7 @@ namespace TorroFen.Controllers
             }
             // Route entries are joined with no separator, so any delimiter has to be inside the
             // stored strings.
-            string EffictiveProcess = string.Join("", GlobalCache.CurrentRoute.ToArray());
+            string effectiveProcess = string.Join("", GlobalCache.CurrentRoute.ToArray());
             // An empty JiaSuPingTai turns the delay flag off and leaves ICMPOpen at its previous
             // value. A non-empty value enables ICMP with a delay of 10; otherwise the delay is 0.
             if (GlobalCache.CurrentGames.JiaSuPingTai == "")
@@ -439,7 +427,7 @@ namespace TorroFen.Controllers
                 Address = "127.0.0.1:21180",
                 TcpPort = NetworkHelper.GetAvailablePort(8568),
                 Status = PipStatus.Start,
-                ProcessNames = EffictiveProcess,
+                ProcessNames = effectiveProcess,
                 Limit_ProcessNames = "",
                 Limit_Speed = 0,
                 ByPassDns = true,
@@ -482,13 +470,12 @@ namespace TorroFen.Controllers
                     {
                     }
                 });
-                if (!Process.GetProcessesByName(Path.GetFileNameWithoutExtension(this._exeFilePath)).Any<Process>())
+                if (!Process.GetProcessesByName(Path.GetFileNameWithoutExtension(this._exeFilePath)).Any())
                 {
                     break;
                 }
                 await Task.Delay(1000);
-                int num = i;
-                i = checked(num + 1);
+                i++;
             }
         }
 
@@ -552,13 +539,11 @@ namespace TorroFen.Controllers
                 catch
                 {
                 }
-                int num = i;
-                i = checked(num + 1);
+                i++;
             }
             // Still null after the wait means no adapter appeared, and the session aborts before
             // any route is touched.
-            bool flag = _tunNetworkInterface == null;
-            if (flag)
+            if (_tunNetworkInterface == null)
             {
                 throw new Exception("Create wintun adapter failed");
             }
@@ -577,22 +562,15 @@ namespace TorroFen.Controllers
             // The routes of an earlier run are deleted before the list that names them is replaced.
             ClearRoute();
             RouteTables = new List<IPForwardRow>();
-            List<string> arr = mode.Split(',').ToList<string>().Select((string x) => x).ToList<string>();
-            List<string> IpbyPassCIDR = new List<string>();
-            foreach (string item in arr)
-            {
-                IpbyPassCIDR.Add(item);
-            }
+            List<string> cidrList = mode.Split(',').ToList();
             int interfaceIndex = RouteHelper.GetInterfaceIndex(tunName);
-            for (int i = 0; i < IpbyPassCIDR.Count; i = checked(i + 1))
+            for (int i = 0; i < cidrList.Count; i++)
             {
-                string network;
-                byte cidr;
-                if (RouteHelper.TryParseIPNetwork(IpbyPassCIDR![i], out network, out cidr))
+                if (RouteHelper.TryParseIPNetwork(cidrList[i], out string network, out byte cidr))
                 {
                     RouteTables.Add(new IPForwardRow
                     {
-                        _index = checked((uint)interfaceIndex),
+                        _index = (uint)interfaceIndex,
                         _gateway = RouteHelper.IpToUint(IPAddress.Parse(tunGateway)),
                         _mask = cidr,
                         _dest = RouteHelper.IpToUint(IPAddress.Parse(network))
@@ -621,8 +599,7 @@ namespace TorroFen.Controllers
             string winTunPath = Environment.SystemDirectory + "\\wintun.dll";
             try
             {
-                bool flag2 = File.Exists(winTunPath);
-                if (flag2)
+                if (File.Exists(winTunPath))
                 {
                     File.Delete(winTunPath);
                 }
