@@ -67,15 +67,15 @@ public class ControllerTests
         {
             File.WriteAllText(tool, "#!/bin/sh\necho \"$1 $2: 1056\"\n");
             File.SetUnixFileMode(tool, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
-            Assert.True(NFSrFilter.InstallDirver());
+            Assert.True(NFSrFilter.InstallDriver());
             File.WriteAllText(tool, "#!/bin/sh\necho access denied\n");
-            Assert.False(NFSrFilter.InstallDirver());
+            Assert.False(NFSrFilter.InstallDriver());
         }
         finally
         {
             File.Delete(tool);
         }
-        Assert.False(NFSrFilter.InstallDirver());
+        Assert.False(NFSrFilter.InstallDriver());
     }
 
     [Fact]

@@ -77,7 +77,7 @@ namespace TorroFen.Controllers
         /// </summary>
         private string netfilter_redirector = ".\\log\\mxfilter.log";
 
-        private string CurrentDirver;
+        private string CurrentDriver;
 
         private Process _process;
 
@@ -209,7 +209,7 @@ namespace TorroFen.Controllers
                 // The service configuration query takes precedence: if "sc qc" output mentions the
                 // service name in any case, the driver counts as installed whatever code was
                 // parsed.
-                if (excuteCmd("sc qc mxnetfilter").ToLower().IndexOf("mxnetfilter") != -1)
+                if (executeCmd("sc qc mxnetfilter").ToLower().IndexOf("mxnetfilter") != -1)
                 {
                     return true;
                 }
@@ -226,7 +226,7 @@ namespace TorroFen.Controllers
         /// stderr. If the process cannot start, it returns the exception text, so callers always
         /// get a string to search.
         /// </summary>
-        private static string excuteCmd(string cmd)
+        private static string executeCmd(string cmd)
         {
             try
             {

@@ -24,8 +24,8 @@ namespace TorroFen.Controllers
 {
     public class NFSController
     {
-        public delegate void ClentAccess();
-        public static event ClentAccess ClentAccess_Event;
+        public delegate void ClientAccess();
+        public static event ClientAccess ClientAccess_Event;
 
         public int Limit_Speed { get; set; }
 
@@ -128,7 +128,7 @@ namespace TorroFen.Controllers
                 Instance.BeginErrorReadLine();
                 // 1000 checks at 10 ms give about 10 seconds; a disconnect before the helper
                 // connects, no connection in that time, or an error makes the method return false.
-                for (int i = 0; i < 1000; i = checked(i + 1))
+                for (int i = 0; i < 1000; i++)
                 {
                     Thread.Sleep(10);
                     if (this.State == State.Started)

@@ -29,7 +29,7 @@ namespace TorroFen.Controllers
         /// Unlike the controller's version, this waits with no timeout and lets exceptions escape
         /// to the caller.
         /// </summary>
-        private static string excuteCmd(string cmd)
+        private static string executeCmd(string cmd)
         {
             Process p = new Process();
             p.StartInfo.FileName = "cmd.exe";
@@ -48,29 +48,20 @@ namespace TorroFen.Controllers
         /// The service counts as running when the lowercased "sc query" output contains "running"
         /// anywhere.
         /// </summary>
-        private static bool CheackServiceRun()
+        private static bool CheckServiceRun()
         {
-            string text = NFSrFilter.excuteCmd("sc query nfsrvfilter").ToLower();
-            bool result;
-            if (text.IndexOf("running") == -1)
-            {
-                result = false;
-            }
-            else
-            {
-                result = true;
-            }
-            return result;
+            string text = NFSrFilter.executeCmd("sc query nfsrvfilter").ToLower();
+            return text.IndexOf("running") != -1;
         }
 
         public static void StopService()
         {
-            NFSrFilter.excuteCmd("sc stop nfsrvfilter");
+            NFSrFilter.executeCmd("sc stop nfsrvfilter");
         }
 
         public static void StartService()
         {
-            NFSrFilter.excuteCmd("sc start nfsrvfilter");
+            NFSrFilter.executeCmd("sc start nfsrvfilter");
         }
 
         /// <summary>
@@ -79,12 +70,12 @@ namespace TorroFen.Controllers
         /// waiting up to 5 seconds. Returns false when the tool is missing from the base directory
         /// or anything throws.
         /// </summary>
-        private static bool RunDirverSetup(string arguments)
+        private static bool RunDriverSetup(string arguments)
         {
             bool result;
             try
             {
-                string exefile = AppDomain.CurrentDomain.BaseDirectory + NFSrFilter.dirverSetup;
+                string exefile = AppDomain.CurrentDomain.BaseDirectory + NFSrFilter.driverSetup;
                 // Stale copies are killed only when the tool is in the base directory, where it is
                 // launched from below.
                 if (File.Exists(exefile))
@@ -92,18 +83,16 @@ namespace TorroFen.Controllers
 
                     try
                     {
-                        foreach (Process p in from x in Process.GetProcessesByName(Path.GetFileNameWithoutExtension(NFSrFilter.dirverSetup))
-                                              where true
-                                              select x)
+                        foreach (Process p in Process.GetProcessesByName(Path.GetFileNameWithoutExtension(NFSrFilter.driverSetup)))
                         {
-                            for (int index = 0; index < 10; index = checked(index + 1))
+                            for (int index = 0; index < 10; index++)
                             {
                                 try
                                 {
                                     p.Kill();
                                 }
                                 catch { }
-                                if (Process.GetProcessesByName(Path.GetFileNameWithoutExtension(NFSrFilter.dirverSetup)).Count() == 0)
+                                if (Process.GetProcessesByName(Path.GetFileNameWithoutExtension(NFSrFilter.driverSetup)).Count() == 0)
                                     break;
                                 Thread.Sleep(1000);
                             }
@@ -153,16 +142,16 @@ namespace TorroFen.Controllers
             return result;
         }
 
-        public static bool InstallDirver()
+        public static bool InstallDriver()
         {
             // Passes "-r" followed by the driver name to the setup tool.
-            return NFSrFilter.RunDirverSetup("-r " + NFSrFilter.NF_DirverName);
+            return NFSrFilter.RunDriverSetup("-r " + NFSrFilter.NF_DriverName);
         }
 
-        public static bool UnInstallDirver()
+        public static bool UnInstallDriver()
         {
             // Passes "-u" followed by the driver name to the setup tool.
-            return NFSrFilter.RunDirverSetup("-u " + NFSrFilter.NF_DirverName);
+            return NFSrFilter.RunDriverSetup("-u " + NFSrFilter.NF_DriverName);
         }
 
         /// <summary>
@@ -183,18 +172,18 @@ namespace TorroFen.Controllers
 
                 // The bundled driver is taken from the x64 or x86 subfolder to match the OS.
                 string text = Snippets.Is64BitOS() ? "x64" : "x86";
-                string filePath = Directory.GetCurrentDirectory() + @"\" + NFSrFilter.dirverDir + @"\" + text + @"\gwfilter.sys";
+                string filePath = Directory.GetCurrentDirectory() + @"\" + NFSrFilter.driverDir + @"\" + text + @"\gwfilter.sys";
                 // Sysnative is the alias through which a 32-bit process reaches the real System32
                 // under WOW64 file redirection; other processes use System32 itself.
-                string filePath2 = Environment.GetFolderPath(Environment.SpecialFolder.Windows) + (Snippets.Is64BitOS() && !Environment.Is64BitProcess ? @"\Sysnative" : @"\System32") + @"\drivers\" + NFSrFilter.NF_DirverName + ".sys";
-                if (NFSrFilter.isValidFileContent(filePath2, filePath) && NFSrFilter.CheackServiceRun())
+                string filePath2 = Environment.GetFolderPath(Environment.SpecialFolder.Windows) + (Snippets.Is64BitOS() && !Environment.Is64BitProcess ? @"\Sysnative" : @"\System32") + @"\drivers\" + NFSrFilter.NF_DriverName + ".sys";
+                if (NFSrFilter.isValidFileContent(filePath2, filePath) && NFSrFilter.CheckServiceRun())
                 {
                     return true;
                 }
-                if (NFSrFilter.CheackServiceRun())
+                if (NFSrFilter.CheckServiceRun())
                 {
                     NFSrFilter.StopService();
-                    NFSrFilter.UnInstallDirver();
+                    NFSrFilter.UnInstallDriver();
                 }
                 if (File.Exists(filePath2))
                 {
@@ -208,7 +197,7 @@ namespace TorroFen.Controllers
             }
             // Runs even after a caught error, so a failed copy still leads to an install attempt
             // with whatever file is in place.
-            return NFSrFilter.InstallDirver();
+            return NFSrFilter.InstallDriver();
         }
 
 
@@ -236,12 +225,12 @@ namespace TorroFen.Controllers
                     if (File.Exists("last_console_info"))
                     {
                         string text = File.ReadAllText("last_console_info");
-                        string[] array = ((text != null) ? text.Split(new char[] { ',' }) : null);
+                        string[] array = text.Split(',');
                         // The file must hold exactly two comma-separated parts, of which only the
                         // first, the address, is used. For example, a file created 20 hours ago is
                         // reused, while one created 30 hours ago is deleted and a new address is
                         // probed.
-                        if (array != null && array.Length == 2)
+                        if (array.Length == 2)
                         {
                             FileInfo fileInfo = new FileInfo("last_console_info");
                             if ((DateTime.Now - fileInfo.CreationTime).TotalDays < 1.0)
@@ -263,11 +252,11 @@ namespace TorroFen.Controllers
                 if (string.IsNullOrEmpty(filteraddress))
                 {
 
-                    filteraddress = this.GetavailableIP(gateway.ToString(), remote_ip, int.Parse(remote_port));
+                    filteraddress = this.GetAvailableIP(gateway.ToString(), remote_ip, int.Parse(remote_port));
                     Constants.DefaultIP = filteraddress;
                     Constants.DefaultInt = string.Format("{0}或{1}(网络前缀长度)", "255.255.255.0", 24);
                 }
-                result = this.nFSController.PipStart(remote_ip, remote_port, filteraddress, limit);
+                result = this.nfsController.PipStart(remote_ip, remote_port, filteraddress, limit);
             }
             return result;
         }
@@ -281,8 +270,7 @@ namespace TorroFen.Controllers
             filteraddress = "";
             try
             {
-                bool flag = !NFSrFilter.Init();
-                if (flag)
+                if (!NFSrFilter.Init())
                 {
                     throw new Exception("gateway dirver failed");
                 }
@@ -295,7 +283,7 @@ namespace TorroFen.Controllers
             return this.Start(out filteraddress, gateway, "127.0.0.1", "21180", limit);
         }
 
-        public static string GetLocalIP(string remoteip, int reomteport)
+        public static string GetLocalIP(string remoteip, int remoteport)
         {
             Match match = Regex.Match(Snippets.RunApp("route", "print", true), "0.0.0.0\\s+0.0.0.0\\s+(\\d+.\\d+.\\d+.\\d+)\\s+(\\d+.\\d+.\\d+.\\d+)");
             string result;
@@ -310,7 +298,7 @@ namespace TorroFen.Controllers
                 try
                 {
                     using TcpClient tcpClient = new TcpClient();
-                    tcpClient.Connect(remoteip, reomteport);
+                    tcpClient.Connect(remoteip, remoteport);
                     string localip = ((IPEndPoint)tcpClient.Client.LocalEndPoint).Address.ToString();
                     tcpClient.Close();
                     result = localip;
@@ -329,59 +317,37 @@ namespace TorroFen.Controllers
         /// with a local address ending in 253, that number is skipped and 252 is tried next. If
         /// every candidate answers, the last value tried, 244, is returned.
         /// </summary>
-        private string GetavailableIP(string gatewayip, string remoteip, int remoteport)
+        private string GetAvailableIP(string gatewayip, string remoteip, int remoteport)
         {
             string localIP = GetLocalIP(remoteip, remoteport);
             string[] array = gatewayip.Split(new char[] { '.' });
             int num = 254;
-            for (int i = 10; i > 0; i = checked(i - 1))
+            for (int i = 10; i > 0; i--)
             {
-                num = checked(num - 1);
+                num--;
                 if (num.ToString() != localIP?.Split('.')[3])
                 {
-                    if (Snippets.GetAveragePing(string.Format("{0}.{1}.{2}.{3}", new object[]
+                    if (Snippets.GetAveragePing($"{array[0]}.{array[1]}.{array[2]}.{num}", 1, 2, 0L).Item2 < 0L)
                     {
-                        array[0],
-                        array[1],
-                        array[2],
-                        num
-                    }), 1, 2, 0L).Item2 < 0L)
-                    {
-                        return string.Format("{0}.{1}.{2}.{3}", new object[]
-                        {
-                            array[0],
-                            array[1],
-                            array[2],
-                            num
-                        });
+                        return $"{array[0]}.{array[1]}.{array[2]}.{num}";
                     }
                 }
             }
-            return string.Format("{0}.{1}.{2}.{3}", new object[]
-            {
-                array[0],
-                array[1],
-                array[2],
-                num
-            });
-        }
-
-        ~NFSrFilter()
-        {
+            return $"{array[0]}.{array[1]}.{array[2]}.{num}";
         }
 
         /// <summary>
         /// Relative file name of the setup tool, joined to the base directory when it is launched.
         /// </summary>
-        private static string dirverSetup = "gwds.exe";
+        private static string driverSetup = "gwds.exe";
 
-        private static string dirverDir = "gwdirver";
+        private static string driverDir = "gwdirver";
 
-        private static string NF_DirverName = "nfsrvfilter";
+        private static string NF_DriverName = "nfsrvfilter";
 
         /// <summary>
         /// One NFSController per filter; Start hands it the chosen address and the remote endpoint.
         /// </summary>
-        public NFSController nFSController = new NFSController();
+        public NFSController nfsController = new NFSController();
     }
 }
