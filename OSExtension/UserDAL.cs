@@ -58,11 +58,11 @@ namespace OSExtension
         {
             var strSQL = ResourceLookup.ad(1165511778);
             List<Announcement> list = new List<Announcement>();
-            using (IDataReader DataReader = (IDataReader)SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
+            using (IDataReader DataReader = SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL, 1000))
             {
                 while (DataReader.Read())
                 {
-                    var user = new Announcement()
+                    var announcement = new Announcement()
                     {
                         SerialCode = DataReader[ResourceLookup.ad(1165511687)].ToString(),
                         ConnectionAddress = DataReader[ResourceLookup.ad(1165511702)]?.ToString(),
@@ -72,7 +72,7 @@ namespace OSExtension
                     };
 
 
-                    list.Add(user);
+                    list.Add(announcement);
 
                 }
             }
@@ -127,7 +127,7 @@ namespace OSExtension
             StringBuilder strSQL = new StringBuilder();
             strSQL.AppendLine(ResourceLookup.ad(1165512419) + Escape(id) + ResourceLookup.ad(1165512428));
             CDKey model = null;
-            using (IDataReader DataReader = (IDataReader)SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
+            using (IDataReader DataReader = SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
             {
                 if (DataReader.Read())
                 {
@@ -156,7 +156,7 @@ namespace OSExtension
             var strSQL = new StringBuilder();
             strSQL.AppendLine(ResourceLookup.ad(1165512303) + id + ResourceLookup.ad(1165512428));
             EMailManageMent model = null;
-            using (IDataReader DataReader = (IDataReader)SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
+            using (IDataReader DataReader = SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
             {
                 if (DataReader.Read())
                 {
@@ -183,11 +183,11 @@ namespace OSExtension
         {
             List<Game> list = new List<Game>();
             StringBuilder strSQL = new StringBuilder(ResourceLookup.ad(1165512682));
-            using (IDataReader DataReader = (IDataReader)SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
+            using (IDataReader DataReader = SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
             {
                 while (DataReader.Read())
                 {
-                    var games = new Game()
+                    var game = new Game()
                     {
                         SerialCode = DataReader[ResourceLookup.ad(1165511687)].ToString(),
                         GameName = DataReader[ResourceLookup.ad(1165512655)]?.ToString(),
@@ -217,7 +217,7 @@ namespace OSExtension
 
                     };
 
-                    list.Add(games);
+                    list.Add(game);
                 }
 
             }
@@ -231,7 +231,7 @@ namespace OSExtension
             strSQL.AppendLine(ResourceLookup.ad(1165508712) + id + ResourceLookup.ad(1165512428));
             Settings model = null;
             // 使用 using 声明确保 DataReader 在使用完毕后被正确释放
-            using (var DataReader = (IDataReader)SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
+            using (var DataReader = SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
             {
                 if (DataReader.Read())
                 {
@@ -261,11 +261,11 @@ namespace OSExtension
             StringBuilder strSQL = new StringBuilder(ResourceLookup.ad(1165509111));
             strSQL.AppendLine();
             List<ShadowsocksR> list = new List<ShadowsocksR>();
-            using (IDataReader DataReader = (IDataReader)SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
+            using (IDataReader DataReader = SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
             {
                 while (DataReader.Read())
                 {
-                    var user = new ShadowsocksR()
+                    var node = new ShadowsocksR()
                     {
                         SerialCode = DataReader[ResourceLookup.ad(1165511687)].ToString(),
                         Remark = DataReader[ResourceLookup.ad(1165508970)]?.ToString(),
@@ -294,7 +294,7 @@ namespace OSExtension
                     };
 
 
-                    list.Add(user);
+                    list.Add(node);
 
                 }
                 DataReader.Close();
@@ -308,7 +308,7 @@ namespace OSExtension
             StringBuilder strSQL = new StringBuilder();
             strSQL.AppendLine(ResourceLookup.ad(1165509267) + Escape(id) + ResourceLookup.ad(1165512428));
             YDVersion model = null;
-            using (IDataReader DataReader = (IDataReader)SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
+            using (IDataReader DataReader = SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
             {
 
                 if (DataReader.Read())
@@ -337,11 +337,11 @@ namespace OSExtension
         {
             var strSQL = ResourceLookup.ad(1165509133);
             List<Advertising> list = new List<Advertising>();
-            using (IDataReader DataReader = (IDataReader)SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
+            using (IDataReader DataReader = SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL, 1000))
             {
                 while (DataReader.Read())
                 {
-                    var style = new Advertising()
+                    var advertising = new Advertising()
                     {
 
                         SerialCode = DataReader[ResourceLookup.ad(1165511687)].ToString(),
@@ -352,7 +352,7 @@ namespace OSExtension
                     };
 
 
-                    list.Add(style);
+                    list.Add(advertising);
 
                 }
 
@@ -674,7 +674,7 @@ namespace OSExtension
 
             StringBuilder strSQL = new StringBuilder();
             strSQL.AppendLine(ResourceLookup.ad(1165510198) + Escape(id) + ResourceLookup.ad(1165512428));
-            using (IDataReader DataReader = (IDataReader)SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
+            using (IDataReader DataReader = SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
             {
                 if (DataReader.Read())
                 {
@@ -712,7 +712,7 @@ namespace OSExtension
 
             StringBuilder strSQL = new StringBuilder();
             strSQL.AppendLine(ResourceLookup.ad(1165514952) + Escape(mail) + ResourceLookup.ad(1165514941) + Escape(pwd) + ResourceLookup.ad(1165509570));
-            using (IDataReader DataReader = (IDataReader)SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
+            using (IDataReader DataReader = SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
             {
                 if (DataReader.Read())
                 {
@@ -749,7 +749,7 @@ namespace OSExtension
 
             StringBuilder strSQL = new StringBuilder();
             strSQL.AppendLine(ResourceLookup.ad(1165514891) + Escape(phone) + ResourceLookup.ad(1165514941) + Escape(pwd) + ResourceLookup.ad(1165509570));
-            using (IDataReader DataReader = (IDataReader)SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
+            using (IDataReader DataReader = SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
             {
                 if (DataReader.Read())
                 {
@@ -790,7 +790,7 @@ namespace OSExtension
 
             StringBuilder strSQL = new StringBuilder();
             strSQL.AppendLine(ResourceLookup.ad(1165514952) + Escape(mail) + ResourceLookup.ad(1165512428));
-            using (IDataReader DataReader = (IDataReader)SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
+            using (IDataReader DataReader = SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
             {
                 if (DataReader.Read())
                 {
@@ -830,7 +830,7 @@ namespace OSExtension
 
             StringBuilder strSQL = new StringBuilder();
             strSQL.AppendLine(ResourceLookup.ad(1165514891) + Escape(phone) + ResourceLookup.ad(1165512428));
-            using (IDataReader DataReader = (IDataReader)SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
+            using (IDataReader DataReader = SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
             {
                 if (DataReader.Read())
                 {
@@ -866,7 +866,7 @@ namespace OSExtension
         {
             StringBuilder strSQL = new StringBuilder(ResourceLookup.ad(1165514848));
             List<User> list = new List<User>();
-            using (IDataReader DataReader = (IDataReader)SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
+            using (IDataReader DataReader = SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
             {
                 while (DataReader.Read())
                 {
@@ -974,7 +974,7 @@ namespace OSExtension
             StringBuilder strSQL = new StringBuilder();
             strSQL.AppendLine(ResourceLookup.ad(1165509267) + Escape(id) + ResourceLookup.ad(1165512428));
             YDVersion model = new YDVersion();
-            using (IDataReader DataReader = (IDataReader)SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
+            using (IDataReader DataReader = SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
             {
                 if (DataReader.Read())
                 {
@@ -992,14 +992,14 @@ namespace OSExtension
         {
             StringBuilder strSQL = new StringBuilder(ResourceLookup.ad(1165515115));
             List<YDVersion> list = new List<YDVersion>();
-            using (IDataReader DataReader = (IDataReader)SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
+            using (IDataReader DataReader = SqlHelper.ExecuteReader(DatabaseConfig.MySqlConnectionString, CommandType.Text, strSQL.ToString(), 1000))
             {
                 while (DataReader.Read())
                 {
-                    var models = new YDVersion() { ID = DataReader[ResourceLookup.ad(1165509190)].ToString() };
-                    if (DataReader[ResourceLookup.ad(1165509213)] != null) { models.Version = DataReader[ResourceLookup.ad(1165509213)].ToString(); }
-                    if (DataReader[ResourceLookup.ad(1165509167)] != null) { models.DownLoadUrl = DataReader[ResourceLookup.ad(1165509167)].ToString(); }
-                    list.Add(models);
+                    var version = new YDVersion() { ID = DataReader[ResourceLookup.ad(1165509190)].ToString() };
+                    if (DataReader[ResourceLookup.ad(1165509213)] != null) { version.Version = DataReader[ResourceLookup.ad(1165509213)].ToString(); }
+                    if (DataReader[ResourceLookup.ad(1165509167)] != null) { version.DownLoadUrl = DataReader[ResourceLookup.ad(1165509167)].ToString(); }
+                    list.Add(version);
                 }
             }
             return list;
