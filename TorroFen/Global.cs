@@ -17,7 +17,7 @@ namespace TorroFen
 
         internal static ConsoleWindow consoleView = null!;
 
-        internal static ChooseLineView choosView = null!;
+        internal static ChooseLineView chooseView = null!;
 
         internal static LoadingPage loadingPage = null!;
 

@@ -10,8 +10,8 @@ namespace TorroFen.Common
         /// </summary>
         internal static void BtnDistrict_Click()
         {
-            Global.choosView.QFlist.Clear();
-            Global.choosView.QFlist.AddRange(GlobalCache.GamesList.Where(x => x.GameName == GlobalCache.CurrentGames.GameName));
+            Global.chooseView.QFlist.Clear();
+            Global.chooseView.QFlist.AddRange(GlobalCache.GamesList.Where(x => x.GameName == GlobalCache.CurrentGames.GameName));
         }
     }
 }

@@ -42,9 +42,8 @@ namespace TorroFen.Controllers
                 mac = defGate?.MACAddress;
                 ipv4 = defGate?.IPv4Address;
             }
-            catch (Exception ex)
+            catch
             {
-                _ = ex.TargetSite;
                 ipv4 = "";
                 mac = "";
             }
@@ -59,9 +58,8 @@ namespace TorroFen.Controllers
                 // Null when no adapter gateway matches, the same as when an exception occurs.
                 net = items?.FirstOrDefault(x => x.IPv4Gateway == gateway.ToString());
             }
-            catch (Exception ex)
+            catch
             {
-                _ = ex.TargetSite;
                 net = null;
             }
             return net;

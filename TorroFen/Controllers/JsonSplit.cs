@@ -22,10 +22,10 @@ internal class JsonSplit
         {
             // A valid JSON array or scalar also returns false, because JObject.Parse accepts only
             // an object.
-            JObject o = JObject.Parse(jsonStr);
+            JObject.Parse(jsonStr);
             return true;
         }
-        catch (JsonReaderException ex)
+        catch (JsonReaderException)
         {
             return false;
         }

@@ -87,8 +87,7 @@ public static class MD5Helper
             // digest becomes 32 characters.
             for (var i = 0; i < result.Length; i++)
                 sb.Append(result[i].ToString("x2"));
-            var ss = sb.ToString();
-            return ss;
+            return sb.ToString();
         }
         catch (Exception ex)
         {

@@ -61,23 +61,22 @@ namespace TorroFen.Pages
             }
 
             Global.loadingPage = this;
-            // The three FindAll calls run one after another on the UI thread; no task is involved
-            // despite the variable name.
-            var taskRunResult = new
+            // The three FindAll calls run one after another on the UI thread.
+            var lists = new
             {
                 SSRList = ssrBLL.FindAll(),
                 GamesList = gameBLL.FindAll(),
                 AdvList = advBLL.FindAll()
             };
 
-            GlobalCache.SSRList = taskRunResult.SSRList;
-            GlobalCache.GamesList = taskRunResult.GamesList;
+            GlobalCache.SSRList = lists.SSRList;
+            GlobalCache.GamesList = lists.GamesList;
 
             // An empty ad list leaves the previous GlobalCache.Advertising untouched, so
             // CheckResources then walks whatever ads were already there.
-            if (taskRunResult.AdvList.Count != 0)
+            if (lists.AdvList.Count != 0)
             {
-                GlobalCache.Advertising = taskRunResult.AdvList;
+                GlobalCache.Advertising = lists.AdvList;
             }
 
             // CheckResources is async void, so the constructor resumes after its first await;

@@ -121,7 +121,7 @@ namespace TorroFen.Pages
         /// On a 64-bit OS the 64-bit view is opened, so the path is not redirected into
         /// WOW6432Node. Any exception returns null, so callers must check for it.
         /// </summary>
-        public static RegistryKey CreatKey(string path, RegistryHive registry)
+        public static RegistryKey CreateKey(string path, RegistryHive registry)
         {
             try
             {
@@ -163,11 +163,11 @@ namespace TorroFen.Pages
 
             GlobalCache.Config.Set("DisplayedAuto", "No");
             GlobalCache.Config.Save();
-            var currentUser =
+            var runKey =
                 Microsoft.Win32.Registry.LocalMachine.CreateSubKey(
                     @"Software\WOW6432Node\Microsoft\Windows\CurrentVersion\Run");
-            currentUser.SetValue("TorroFen", Environment.ProcessPath!);
-            currentUser.Close();
+            runKey.SetValue("TorroFen", Environment.ProcessPath!);
+            runKey.Close();
 
         }
 
@@ -184,7 +184,7 @@ namespace TorroFen.Pages
                 var applicationName = "TorroFen";
                 var runPath = @"Software\Microsoft\Windows\CurrentVersion\Run";
                 var runPaths = OpenKey(runPath, RegistryHive.CurrentUser);
-                if (runPaths == null) runPaths = CreatKey(runPath, RegistryHive.CurrentUser);
+                if (runPaths == null) runPaths = CreateKey(runPath, RegistryHive.CurrentUser);
                 runPaths.DeleteValue(applicationName);
                 runPaths.Close();
             }
@@ -212,11 +212,11 @@ namespace TorroFen.Pages
         {
             GlobalCache.Config.Set("DisplayedAuto", "Yes");
             GlobalCache.Config.Save();
-            var currentUser =
+            var runKey =
                 Microsoft.Win32.Registry.LocalMachine.CreateSubKey(
                     @"Software\WOW6432Node\Microsoft\Windows\CurrentVersion\Run");
-            currentUser.DeleteValue("TorroFen", false);
-            currentUser.Close();
+            runKey.DeleteValue("TorroFen", false);
+            runKey.Close();
         }
 
         private void RadioButton1_Checked(object sender, RoutedEventArgs e)

@@ -49,14 +49,14 @@ namespace TorroFen.Views
         private string BiZhi = GlobalCache.Config.Get("BiZhi");
         /// <summary>
         /// Resets the chosen-node label to "未选择" and publishes this window through
-        /// Global.choosView, which the region handler later uses. Shows the current game's name and
+        /// Global.chooseView, which the region handler later uses. Shows the current game's name and
         /// applies the configured background.
         /// </summary>
         internal ChooseLineView()
         {
             InitializeComponent();
             Global.Settings.LocalAddreslistjiedian = "未选择";
-            Global.choosView = this;
+            Global.chooseView = this;
             JieGameName.Text = GlobalCache.CurrentGames.GameName;
             // With no BiZhi configured, the border keeps the background declared in XAML.
             if (BiZhi != null)
@@ -177,9 +177,8 @@ namespace TorroFen.Views
       /// sorted nodes when the caller continues. The labels and history moves are applied later on
       /// the UI thread, where search and region changes also change the list.
       /// </summary>
-      internal async Task RefreshAllSSR(string type)
+      internal async Task RefreshAllSSR(string lineNode)
         {
-            string lineNode = type; // 替换为您要分离的 LineNode
             // Exact match on LineNode. The region name passed by the handler must equal the node's
             // LineNode string.
             list = GlobalCache.SSRList.Where(t => t.LineNode == lineNode).ToList();
@@ -219,7 +218,7 @@ namespace TorroFen.Views
             {
                 return;
             }
-            Global.choosView.JieGameName_Copy.Visibility = Visibility.Collapsed;//添加节点隐藏掉
+            Global.chooseView.JieGameName_Copy.Visibility = Visibility.Collapsed;//添加节点隐藏掉
             // Relies on QFlist being the list box's item source, so the selected index addresses
             // the same Game.
             GlobalCache.CurrentGame = QFlist[listBoxGameArea.SelectedIndex];
@@ -691,7 +690,7 @@ namespace TorroFen.Views
             // through its indexer, so the text follows that object's value.
             Binding myBinding = new Binding("[Acceleration2]")
             {
-                Source = typeof(LanguageManager).GetProperty("Instance").GetValue(null)
+                Source = LanguageManager.Instance
             };
 
             JiaSu.SetBinding(ContentControl.ContentProperty, myBinding);
