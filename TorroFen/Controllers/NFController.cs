@@ -107,7 +107,7 @@ namespace TorroFen.Controllers
 
         internal Process Instance { get; private set; }
 
-        internal string Receiveds { get; set; }
+        internal string ProxyAddress { get; set; }
 
         /// <summary>
         /// Runs driversetup.exe with "setup" and a quoted absolute log path, after clearing out
@@ -288,7 +288,7 @@ namespace TorroFen.Controllers
             Instance.StartInfo.RedirectStandardOutput = true;
             Instance.StartInfo.UseShellExecute = false;
             Instance.StartInfo.CreateNoWindow = true;
-            Instance.ErrorDataReceived += new DataReceivedEventHandler(Instance_ErrorDataReceived);
+            Instance.ErrorDataReceived += Instance_ErrorDataReceived;
             Instance.Start();
             Instance.BeginErrorReadLine();
             // If the helper is running right after Start, its stdout is pumped on a background
@@ -505,9 +505,9 @@ namespace TorroFen.Controllers
         public async Task StartAsync(string mode)
         {
             CheckDriver();
-            Receiveds = $"socks5://127.0.0.1:21180";
+            ProxyAddress = "socks5://127.0.0.1:21180";
             StringBuilder argument = new StringBuilder("-device tun://BririRiaTun");
-            argument.Append($" -proxy {Receiveds}");
+            argument.Append($" -proxy {ProxyAddress}");
             argument.Append(" -mtu 1300");
             Process procs = new Process();
             procs.StartInfo.FileName = $"{Environment.CurrentDirectory}\\BririRiaAcc.tuntap.exe";

@@ -103,9 +103,9 @@ namespace TorroFen.Controllers
             {
                 string serverId = Guid.NewGuid().ToString();
                 Pipe = new PipeServer(serverId);
-                Pipe.ClientConnectedEvent += new EventHandler<ClientConnectedEventArgs>(Pipe_ClientConnectedEvent);
-                Pipe.ClientDisconnectedEvent += new EventHandler<ClientDisconnectedEventArgs>(Pipe_ClientDisconnectedEvent);
-                Pipe.MessageReceivedEvent += new EventHandler<MessageReceivedEventArgs>(Pipe_MessageReceivedEvent);
+                Pipe.ClientConnectedEvent += Pipe_ClientConnectedEvent;
+                Pipe.ClientDisconnectedEvent += Pipe_ClientDisconnectedEvent;
+                Pipe.MessageReceivedEvent += Pipe_MessageReceivedEvent;
                 Pipe.Start();
                 Instance = GetProcess();
                 Instance.StartInfo.FileName = NFSController.NF_Filter;
@@ -160,9 +160,9 @@ namespace TorroFen.Controllers
             try
             {
                 Pipe.Stop();
-                Pipe.ClientConnectedEvent -= new EventHandler<ClientConnectedEventArgs>(Pipe_ClientConnectedEvent);
-                Pipe.ClientDisconnectedEvent -= new EventHandler<ClientDisconnectedEventArgs>(Pipe_ClientDisconnectedEvent);
-                Pipe.MessageReceivedEvent -= new EventHandler<MessageReceivedEventArgs>(Pipe_MessageReceivedEvent);
+                Pipe.ClientConnectedEvent -= Pipe_ClientConnectedEvent;
+                Pipe.ClientDisconnectedEvent -= Pipe_ClientDisconnectedEvent;
+                Pipe.MessageReceivedEvent -= Pipe_MessageReceivedEvent;
                 RedirectorAddress = string.Empty;
                 // Gives the helper up to 15 seconds to exit on its own before it is killed.
                 Instance.WaitForExit(15000);
