@@ -72,10 +72,10 @@ namespace TorroFen.Common
         private static void AddRuleTcp(string path, string RuleName)
         {
             if (RuleExists(RuleName)) return;
-            var rule_x = new FirewallWASRule(RuleName, path, FirewallAction.Allow, FirewallDirection.Inbound, FirewallProfiles.Public) { Protocol = FirewallProtocol.TCP };
-            FirewallManager.Instance.Rules.Add(rule_x);
-            var rule_xs = new FirewallWASRule(RuleName, path, FirewallAction.Allow, FirewallDirection.Inbound, FirewallProfiles.Public) { Protocol = FirewallProtocol.UDP };
-            FirewallManager.Instance.Rules.Add(rule_xs);
+            var tcpRule = new FirewallWASRule(RuleName, path, FirewallAction.Allow, FirewallDirection.Inbound, FirewallProfiles.Public) { Protocol = FirewallProtocol.TCP };
+            FirewallManager.Instance.Rules.Add(tcpRule);
+            var udpRule = new FirewallWASRule(RuleName, path, FirewallAction.Allow, FirewallDirection.Inbound, FirewallProfiles.Public) { Protocol = FirewallProtocol.UDP };
+            FirewallManager.Instance.Rules.Add(udpRule);
         }
     }
 }

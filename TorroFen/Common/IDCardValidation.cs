@@ -7,9 +7,9 @@ namespace TorroFen.Common
         internal static bool IDNumber(string idNumber)
         {
             if (idNumber.Length == 18)
-                return DoVerify(idNumber);
+                return Verify18(idNumber);
             else if (idNumber.Length == 15)
-                return VerifyIDCard(idNumber);
+                return Verify15(idNumber);
             else
                 return false;
         }
@@ -18,7 +18,7 @@ namespace TorroFen.Common
         /// 验证18位身份编码是否符合规范
         /// </summary>
         /// <param name="verify">身份编码</param>
-        private static bool DoVerify(string verify)
+        private static bool Verify18(string verify)
         {
             //校验长度，类型
             if (!long.TryParse(verify.Remove(17), out long n) || n < Math.Pow(10, 16) || !long.TryParse(verify.Replace('x', '0').Replace('X', '0'), out _))
@@ -75,7 +75,7 @@ namespace TorroFen.Common
         /// 验证15位身份编码是否符合规范
         /// </summary>
         /// <param name="verify">身份编码</param>
-        private static bool VerifyIDCard(string verify)
+        private static bool Verify15(string verify)
         {
             //校验长度，类型
             if (!long.TryParse(verify, out long n) || n < Math.Pow(10, 14))

@@ -19,8 +19,8 @@ namespace TorroFen.Controllers
         internal static string GetConfigPath()
         {
             string commonApplicationData = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);//公共应用程序中的路径
-            var fileinfo = File.GetAttributes(commonApplicationData);
-            if (fileinfo.HasFlag(FileAttributes.Directory))
+            var attributes = File.GetAttributes(commonApplicationData);
+            if (attributes.HasFlag(FileAttributes.Directory))
             {
                 // The entry assembly supplies the version info whenever CurrentAssembly is null.
                 FileVersionInfo ver = FileVersionInfo.GetVersionInfo((CurrentAssembly ?? Assembly.GetEntryAssembly()).Location);

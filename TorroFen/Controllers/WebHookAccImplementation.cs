@@ -58,20 +58,20 @@ namespace TorroFen.Controllers
         {
             try
             {
-                var _config = config as WebHookConfig;
-                CurrentWebHookConfig = _config;
+                var webHookConfig = config as WebHookConfig;
+                CurrentWebHookConfig = webHookConfig;
                 var cf = new Configuration
                 {
                     global = false,
                     enabled = true,
-                    configs = new List<Server>() { _config! },
+                    configs = new List<Server>() { webHookConfig! },
                     localPort = NetworkHelper.GetAvailablePort(21180),
                     isVerboseLogging = false,
                 };
 
                 CurrentConfig = cf;
 
-                shadowsocksController.Start(cf, _config!.Ruler, _config.MxHead);
+                shadowsocksController.Start(cf, webHookConfig!.Ruler, webHookConfig.MxHead);
 
                 Console.WriteLine($"site local port->{cf.localPort} ip-> {NetworkAdapter.FormatIP(cf!.configs.First().server)}:{cf!.configs.First().server_port} current thread id ->{Thread.CurrentThread.ManagedThreadId}");
                 GlobalCache.Config.Set("Proxy", "True");
@@ -144,8 +144,8 @@ namespace TorroFen.Controllers
                 var rulers = ruler.Split("\\n").ToList();
 
                 rulers = rulers.Select(x => x.Replace("\\r", "")).ToList();
-                var t = rulers?.FindAll(x => x.StartsWith("@@@"))?.Select(x => x.Replace("@@@", ""))?.ToList();
-                t?.ForEach(r =>
+                var exclusions = rulers?.FindAll(x => x.StartsWith("@@@"))?.Select(x => x.Replace("@@@", ""))?.ToList();
+                exclusions?.ForEach(r =>
                 {
                     rulers!.RemoveAll(x => NetworkAdapter.ContainsEx(x, r, StringComparison.OrdinalIgnoreCase));
                 });
