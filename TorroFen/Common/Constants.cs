@@ -12,7 +12,7 @@ namespace TorroFen.Common
 
         internal static string? DefaultIP;
 
-        internal static string? DefaultInt;
+        internal static string? DefaultMask;
 
         internal static IPAddress? DefaultGateway;
     }

@@ -254,7 +254,7 @@ namespace TorroFen.Controllers
 
                     filteraddress = this.GetAvailableIP(gateway.ToString(), remote_ip, int.Parse(remote_port));
                     Constants.DefaultIP = filteraddress;
-                    Constants.DefaultInt = string.Format("{0}或{1}(网络前缀长度)", "255.255.255.0", 24);
+                    Constants.DefaultMask = "255.255.255.0或24(网络前缀长度)";
                 }
                 result = this.nfsController.PipStart(remote_ip, remote_port, filteraddress, limit);
             }

@@ -112,7 +112,7 @@ namespace TorroFen.Views
                 string DefaultGatewayNFS = OSExtension.PcapController.DefaultGatewayNFS.Split(':')[1].Trim();
                 this.parametersss.Text = Constants.DefaultLOC ?? DefaultLOC;
                 this.parameters.Text = Constants.DefaultIP ?? DefaultIP;
-                this.parameterss.Text = Constants.DefaultInt ?? DefaultGatewayNFS;
+                this.parameterss.Text = Constants.DefaultMask ?? DefaultGatewayNFS;
                 this.parametersssss_Copy.Text = "(主)8.8.8.8(副)8.8.4.4";
                 // An empty location or IP is replaced with a hint asking the user to close or
                 // allow the firewall and accelerate again.
@@ -126,7 +126,7 @@ namespace TorroFen.Views
             {
                 this.parametersss.Text = Constants.DefaultLOC;
                 this.parameters.Text = Constants.DefaultIP;
-                this.parameterss.Text = Constants.DefaultInt;
+                this.parameterss.Text = Constants.DefaultMask;
                 this.parametersssss_Copy.Text = "(主)8.8.8.8(副)8.8.4.4";
                 if (string.IsNullOrEmpty(this.parametersss.Text) || string.IsNullOrEmpty(this.parameters.Text))
                 {
